@@ -1,0 +1,22 @@
+using System;
+using System.Windows.Forms;
+
+namespace HtLaunch
+{
+    /// <summary>
+    /// 应用程序的入口点。
+    /// </summary>
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Main());
+        }
+    }
+}
