@@ -15,6 +15,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using HtLaunch.Properties;
+using HWWirelessOptimizationTools;
 namespace HtLaunch
 {
 	public class Main : Form
@@ -224,7 +225,7 @@ namespace HtLaunch
 		{
 			try
 			{
-				fileName = string.Format("vcredist_x{0}.exe", this.Is64BitSystem ? "64" : "84");
+				fileName = string.Format("vcredist_x{0}.exe", this.Is64BitSystem ? "64" : "86");
 				Uri uri = new Uri(string.Format("http://downloads.example/{0}", fileName));
 				this.progressBar1.Visible = true;
 				WebClient client = new WebClient();
@@ -817,8 +818,8 @@ namespace HtLaunch
 				foreach (DataRow a in Main.UpdataDT.Rows)
 				{
 					Application.DoEvents();
-					string source = GetPathInside(Main.AutoUpdate, a[2].ToString());
-					string target = GetPathInside(Application.StartupPath, a[2].ToString());
+					string source = GetPathInside(Main.AutoUpdate, a[2].ToString().Replace("txt", "config"));//下载时保存的文件名
+					string target = GetPathInside(Application.StartupPath, a[2].ToString().Replace("txt", "config"));
 					if (a[2].ToString().Contains(".zip") || a[2].ToString().Contains(".ZIP"))
 					{
 						UnZipClass unf = new UnZipClass();

@@ -183,7 +183,7 @@ namespace HWWirelessOptimizationTools
             {
                 return; 
             }
-            ExcelExt.PrintExcel.oneFileToDisk(dt, filename, ref 主窗体.Eption);  
+            ExcelExt.PrintExcel.oneFileToDisk(dt, filename, out 主窗体.Eption);  
         }
         /// <summary>
         /// 参数更新

@@ -587,11 +587,11 @@ namespace HWWirelessOptimizationTools
                     foreach (DataRow item in dt.Rows)
                     {
                         string ID = string.Empty;
-                        // GSM tables build the key from fields 0 and 2, and all other tables from
-                        // fields 0 and 1. For example, values 1234 and 5678 give "1234-5678".
+                        // GSM tables build the LAC-CI key from fields 2 (GLAC) and 0 (GCI), and all
+                        // other tables from fields 0 and 1. For example, values 1234 and 5678 give "1234-5678".
                         if (TabName == "GSM")
                         {
-                            ID = item[0].ToString()  + "-" + item[2];
+                            ID = item[2].ToString()  + "-" + item[0];
                         }
                         else
                         {

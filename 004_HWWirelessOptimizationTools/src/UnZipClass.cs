@@ -9,6 +9,22 @@ namespace HWWirelessOptimizationTools
 {
     public class UnZipClass
     {
+        /// <summary>
+        /// Extracts every entry of the zip under targetFolder. False on a zip error.
+        /// </summary>
+        public bool UnZip(string zipPath, string targetFolder)
+        {
+            try
+            {
+                new FastZip().ExtractZip(zipPath, targetFolder, null);
+                return true;
+            }
+            catch (ICSharpCode.SharpZipLib.SharpZipBaseException)
+            {
+                return false;
+            }
+        }
+
         public static string UnZip(string FileToUpZip)
         {
             if (!File.Exists(FileToUpZip))

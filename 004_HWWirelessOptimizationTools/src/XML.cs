@@ -1,5 +1,4 @@
 using HWWirelessOptimizationTools;
-using HWWirelessOptimizationTools.ZTEDAL;
 using HWWirelessOptimizationTools.类库;
 using System;
 using System.Collections;
@@ -344,7 +343,7 @@ namespace HWWirelessOptimizationTools
 						// The names row goes in at index 0 so it sits directly under the header
 						// row.
 						dataTable1.Rows.InsertAt(dataRow, 0);
-						if (!ExcelExt.PrintExcel.ImportToCsv(SQLite.SqlTab(this.path, item, false, out this.Eption), string.Concat(new string[] { fileNamePath, "\\", item, ".csv" }), ref this.Eption))
+						if (!ExcelExt.PrintExcel.ImportToCsv(dataTable1, string.Concat(new string[] { fileNamePath, "\\", item, ".csv" }), out this.Eption))
 						{
 							arrays.Add(string.Concat("[", item, "]"));
 						}
