@@ -17,6 +17,9 @@ namespace Tests
     public sealed class Dialogs : IDisposable
     {
         public readonly List<string> Messages = new List<string>();
+        /// <summary>What to do, once, with another form when it opens, by its type's name.</summary>
+        public readonly Dictionary<string, Action<Form>> Forms = new Dictionary<string, Action<Form>>();
+        readonly HashSet<Form> handled = new HashSet<Form>();
         readonly Queue<string> paths;
         readonly Timer timer = new Timer { Interval = 50 };
 
@@ -35,7 +38,13 @@ namespace Tests
                 {
                     continue;
                 }
-                if (form.GetType().Name == "MessageBoxForm")
+                Action<Form> action;
+                if (Forms.TryGetValue(form.GetType().Name, out action) && handled.Add(form))
+                {
+                    // Run from the message loop, not inside this tick, so the timer goes on answering the dialogs the action opens.
+                    form.BeginInvoke(action, form);
+                }
+                else if (form.GetType().Name == "MessageBoxForm")
                 {
                     Messages.Add((string)Field(form, "msgbox_text"));
                     form.DialogResult = (MessageBoxButtons)Field(form, "msgbox_buttons") == MessageBoxButtons.YesNo ? DialogResult.No : DialogResult.OK;
@@ -55,7 +64,9 @@ namespace Tests
                     }
                     else
                     {
-                        ((FileDialog)dialog).FileName = path;
+                        ((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
+                        ((Button)Field(dialog, "openSaveButton")).PerformClick();
+                        continue;
                     }
                     form.DialogResult = DialogResult.OK;
                 }
@@ -86,6 +97,12 @@ namespace Tests
 
     public static class Files
     {
+        /// <summary>A control of a form by its name.</summary>
+        public static T Control<T>(this Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
         /// <summary>A new empty folder under the system's temporary folder.</summary>
         public static string NewFolder()
         {

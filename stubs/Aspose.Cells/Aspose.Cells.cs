@@ -12,7 +12,6 @@ using System.Linq;
 using System.Text;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
 
 namespace Aspose.Cells
@@ -272,10 +271,9 @@ namespace Aspose.Cells
             return sheets.Count - 1;
         }
 
-        /// <summary>Throws for a name that is not a valid sheet name or already stands in the workbook.</summary>
+        /// <summary>Throws for a name that already stands in the workbook; NPOI refuses an invalid name when saving.</summary>
         public Worksheet Add(string name)
         {
-            WorkbookUtil.ValidateSheetName(name);
             if (sheets.Any(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)))
             {
                 throw new ArgumentException("工作表名称已存在: " + name);
