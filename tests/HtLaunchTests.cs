@@ -1,0 +1,212 @@
+extern alias htlaunch;
+
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+using Launcher = htlaunch::HtLaunch.Main;
+
+namespace Tests
+{
+    public class HtLaunchTests : IDisposable
+    {
+        readonly Dictionary<string, byte[]> served = new Dictionary<string, byte[]>();
+        readonly HttpListener listener = new HttpListener();
+        readonly string server;
+        readonly string previousDirectory = Environment.CurrentDirectory;
+        readonly string config = Path.Combine(Application.StartupPath, "conf.config");
+        readonly string savedConfig;
+        readonly Launcher launcher = new Launcher();
+
+        public HtLaunchTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = "http://updates.example:" + port + "/";
+            listener.Prefixes.Add("http://+:" + port + "/");
+            listener.Start();
+            listener.BeginGetContext(Serve, null);
+            savedConfig = File.ReadAllText(config);
+            Environment.CurrentDirectory = Application.StartupPath;
+            typeof(Launcher).GetField("dirPath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, server);
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+            File.WriteAllText(config, savedConfig);
+            Environment.CurrentDirectory = previousDirectory;
+            launcher.Dispose();
+        }
+
+        /// <summary>The loopback update server: answers each path with the bytes served under it.</summary>
+        void Serve(IAsyncResult result)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = listener.EndGetContext(result);
+                listener.BeginGetContext(Serve, null);
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            byte[] body;
+            if (served.TryGetValue(context.Request.Url.AbsolutePath, out body))
+            {
+                context.Response.OutputStream.Write(body, 0, body.Length);
+            }
+            else
+            {
+                context.Response.StatusCode = 404;
+            }
+            context.Response.Close();
+        }
+
+        void ServeUpdate(string updateTime, params string[] files)
+        {
+            StringBuilder xml = new StringBuilder("<Updater><UpdateInfo><Version>2</Version><IsAsk>0</IsAsk><Info>更新</Info><UpdateTime>" + updateTime + "</UpdateTime></UpdateInfo>");
+            foreach (string file in files)
+            {
+                xml.Append("<Server1><Host>updates.example</Host><Url>" + server + "files/" + file + "</Url><FileName>" + file + "</FileName></Server1>");
+            }
+            served["/Updater.xml"] = Encoding.UTF8.GetBytes(xml.Append("</Updater>").ToString());
+        }
+
+        object Call(string method, params object[] arguments)
+        {
+            object result = typeof(Launcher).GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).Invoke(launcher, arguments);
+            // The launcher ends with Application.Exit, which leaves a quit message for the next message loop: take it here.
+            Application.DoEvents();
+            return result;
+        }
+
+        /// <summary>Ids of the running processes whose command line names the program.</summary>
+        static List<int> Running(string program)
+        {
+            List<int> ids = new List<int>();
+            foreach (string folder in Directory.GetDirectories("/proc"))
+            {
+                int id;
+                try
+                {
+                    if (int.TryParse(Path.GetFileName(folder), out id) && id != Process.GetCurrentProcess().Id && File.ReadAllText(Path.Combine(folder, "cmdline")).Contains(program))
+                    {
+                        ids.Add(id);
+                    }
+                }
+                catch (IOException)
+                {
+                }
+            }
+            return ids;
+        }
+
+        static List<int> WaitForStart(string program, List<int> before)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                List<int> started = Running(program).Except(before).ToList();
+                if (started.Count > 0)
+                {
+                    started.ForEach(id => Process.GetProcessById(id).Kill());
+                    return started;
+                }
+                Thread.Sleep(100);
+            }
+            return new List<int>();
+        }
+
+        [Fact]
+        public void StartsTheToolBesideItselfOrReportsItMissing()
+        {
+            List<int> before = Running("HWIntegrationTools.exe");
+            Call("star");
+            Assert.NotEmpty(WaitForStart("HWIntegrationTools.exe", before));
+
+            string tool = Path.Combine(Application.StartupPath, "HWIntegrationTools.exe");
+            File.Move(tool, tool + ".bak");
+            try
+            {
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    Call("star");
+                    Assert.Equal(new[] { "主程序不存在！" }, dialogs.Messages);
+                }
+            }
+            finally
+            {
+                File.Move(tool + ".bak", tool);
+            }
+        }
+
+        [Fact]
+        public void UpdateCheckComparesTheServedDateWithTheConfig()
+        {
+            File.WriteAllText(config, "<configuration><appSettings><add key=\"UpDate\" value=\"2026-06-01 00:00:00\" /></appSettings></configuration>");
+            ServeUpdate("2026-12-01 08:00:00");
+            Assert.True((bool)Call("Maininit"));
+            ServeUpdate("2026-06-01 00:00:00");
+            Assert.False((bool)Call("Maininit"));
+            served.Clear();
+            Assert.False((bool)Call("Maininit"));
+            listener.Stop();
+            Assert.False((bool)Call("Maininit"));
+        }
+
+        [Fact]
+        public void InstallsTheServedFilesAndRecordsTheDate()
+        {
+            File.WriteAllText(config, "<configuration><appSettings><add key=\"UpDate\" value=\"2026-06-01 00:00:00\" /></appSettings></configuration>");
+            MemoryStream zip = new MemoryStream();
+            using (ZipOutputStream stream = new ZipOutputStream(zip))
+            {
+                stream.PutNextEntry(new ZipEntry("更新测试/说明.txt"));
+                byte[] text = Encoding.UTF8.GetBytes("版本2");
+                stream.Write(text, 0, text.Length);
+            }
+            served["/files/update-test.zip"] = zip.ToArray();
+            served["/files/update-test.txt"] = Encoding.UTF8.GetBytes("<configuration />");
+            ServeUpdate("2026-12-01 08:00:00", "update-test.zip", "update-test.txt");
+            string extracted = Path.Combine(Application.StartupPath, "更新测试", "说明.txt");
+            string moved = Path.Combine(Application.StartupPath, "update-test.config");
+            List<int> before = Running("HWIntegrationTools.exe");
+            try
+            {
+                Assert.True((bool)Call("Maininit"));
+                Call("ChackDir", typeof(Launcher).GetField("AutoUpdate", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
+                Call("UpdaterStart");
+                for (int i = 0; i < 300 && !File.ReadAllText(config).Contains("2026-12-01"); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Assert.Contains("value=\"2026-12-01 08:00:00\"", File.ReadAllText(config));
+                Assert.Equal("版本2", File.ReadAllText(extracted));
+                Assert.Equal("<configuration />", File.ReadAllText(moved));
+                Assert.NotEmpty(WaitForStart("HWIntegrationTools.exe", before));
+                Application.DoEvents();
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(extracted), true);
+                File.Delete(moved);
+            }
+
+            TargetInvocationException refused = Assert.Throws<TargetInvocationException>(() => Call("GetPathInside", Application.StartupPath, "../outside.txt"));
+            Assert.IsType<IOException>(refused.InnerException);
+        }
+    }
+}
