@@ -6,26 +6,13 @@ using System.Text;
 using ExcelExt;
 using NPOI.SS.UserModel;
 using Xunit;
+using static Tests.Files;
 
 namespace Tests
 {
     public class ExcelExtTests
     {
         readonly string folder = Files.NewFolder();
-
-        static DataTable Table(string name, string[] columns, params object[][] rows)
-        {
-            DataTable table = new DataTable(name);
-            foreach (string column in columns)
-            {
-                table.Columns.Add(column);
-            }
-            foreach (object[] row in rows)
-            {
-                table.Rows.Add(row);
-            }
-            return table;
-        }
 
         [Fact]
         public void ReadsSheetsIntoTables()

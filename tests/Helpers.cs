@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -97,6 +98,21 @@ namespace Tests
 
     public static class Files
     {
+        /// <summary>A table of text columns holding the rows given.</summary>
+        public static DataTable Table(string name, string[] columns, params object[][] rows)
+        {
+            DataTable table = new DataTable(name);
+            foreach (string column in columns)
+            {
+                table.Columns.Add(column);
+            }
+            foreach (object[] row in rows)
+            {
+                table.Rows.Add(row);
+            }
+            return table;
+        }
+
         /// <summary>A control of a form by its name.</summary>
         public static T Control<T>(this Form form, string name) where T : Control
         {

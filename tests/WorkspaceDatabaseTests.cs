@@ -8,6 +8,7 @@ using System.Text;
 using HWWirelessOptimizationTools;
 using NPOI.SS.UserModel;
 using Xunit;
+using static Tests.Files;
 
 namespace Tests
 {
@@ -27,20 +28,6 @@ namespace Tests
             SQLiteConnection conn = new SQLiteConnection("Data Source =" + db);
             conn.Open();
             return conn;
-        }
-
-        static DataTable Table(string name, string[] columns, params object[][] rows)
-        {
-            DataTable table = new DataTable(name);
-            foreach (string column in columns)
-            {
-                table.Columns.Add(column);
-            }
-            foreach (object[] row in rows)
-            {
-                table.Rows.Add(row);
-            }
-            return table;
         }
 
         static string[] Row(DataTable table, int index)
