@@ -98,7 +98,8 @@ namespace Aspose.Cells
                 }
                 if (sheet.FitColumns)
                 {
-                    for (int c = 0; c <= sheet.Cells.MaxDataColumn; c++)
+                    int lastColumn = sheet.Cells.MaxDataColumn;
+                    for (int c = 0; c <= lastColumn; c++)
                     {
                         target.AutoSizeColumn(c);
                     }
@@ -161,9 +162,10 @@ namespace Aspose.Cells
             Cells cells = Worksheets[0].Cells;
             using (StreamWriter writer = new StreamWriter(path, false, Encoding.UTF8))
             {
-                for (int r = 0; r <= cells.MaxDataRow; r++)
+                int lastRow = cells.MaxDataRow, lastColumn = cells.MaxDataColumn;
+                for (int r = 0; r <= lastRow; r++)
                 {
-                    string[] fields = new string[cells.MaxDataColumn + 1];
+                    string[] fields = new string[lastColumn + 1];
                     for (int c = 0; c < fields.Length; c++)
                     {
                         string text = Cell.Text(cells[r, c].Value);
