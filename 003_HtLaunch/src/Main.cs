@@ -818,8 +818,9 @@ namespace HtLaunch
 				foreach (DataRow a in Main.UpdataDT.Rows)
 				{
 					Application.DoEvents();
-					string source = GetPathInside(Main.AutoUpdate, a[2].ToString().Replace("txt", "config"));//下载时保存的文件名
-					string target = GetPathInside(Application.StartupPath, a[2].ToString().Replace("txt", "config"));
+					string saved = a[2].ToString().Replace("txt", "config");//下载时保存的文件名
+					string source = GetPathInside(Main.AutoUpdate, saved);
+					string target = GetPathInside(Application.StartupPath, saved);
 					if (a[2].ToString().Contains(".zip") || a[2].ToString().Contains(".ZIP"))
 					{
 						UnZipClass unf = new UnZipClass();
