@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Data;
 using System.IO;
@@ -72,7 +73,18 @@ namespace Tests
         [Fact]
         public void AddsAndRemovesSheets()
         {
-            string file = Path.Combine(folder, "book.xlsx");
+            string file = Files.Workbook(Path.Combine(folder, "book.xlsx"), "原有", new[] { new object[] { "日期", "数", "倍" }, new object[] { null, 21 } });
+            IWorkbook original = Files.Open(file);
+            IRow values = original.GetSheet("原有").GetRow(1);
+            values.CreateCell(0).SetCellValue(new DateTime(2024, 3, 15));
+            values.GetCell(0).CellStyle = original.CreateCellStyle();
+            values.GetCell(0).CellStyle.DataFormat = original.CreateDataFormat().GetFormat("yyyy-mm-dd");
+            values.CreateCell(2).SetCellFormula("B2*2");
+            values.GetCell(2).SetCellValue(42);
+            using (FileStream stream = File.Create(file))
+            {
+                original.Write(stream);
+            }
             string ep;
             Assert.True(GetDate.AddExcelSheet(file, Table("t", new[] { "名称", "值" }, new object[] { "a", "1" }), "第一", out ep));
             Assert.True(GetDate.AddExcelSheet(file, Table("t", new[] { "名称" }, new object[] { "b" }), "第二", out ep));
@@ -80,16 +92,23 @@ namespace Tests
             Assert.NotEqual("", ep);
 
             IWorkbook book = Files.Open(file);
-            Assert.Equal(new[] { "第一", "第二" }, book.SheetNames());
+            Assert.Equal(new[] { "原有", "第一", "第二" }, book.SheetNames());
             Assert.Equal("值", book.GetSheet("第一").Text(0, 1));
             Assert.Equal("a", book.GetSheet("第一").Text(1, 0));
 
             GetDate.RmvExcelSheet(file, "不存在");
-            Assert.Equal(2, Files.Open(file).NumberOfSheets);
+            Assert.Equal(3, Files.Open(file).NumberOfSheets);
             GetDate.RmvExcelSheet(file, "第一");
-            Assert.Equal(new[] { "第二" }, Files.Open(file).SheetNames());
+            Assert.Equal(new[] { "原有", "第二" }, Files.Open(file).SheetNames());
             GetDate.RmvExcelSheet(file, "第二");
             Assert.Equal(1, Files.Open(file).NumberOfSheets);
+
+            IRow kept = Files.Open(file).GetSheet("原有").GetRow(1);
+            Assert.True(DateUtil.IsCellDateFormatted(kept.GetCell(0)));
+            Assert.Equal(new DateTime(2024, 3, 15), kept.GetCell(0).DateCellValue);
+            Assert.Equal("B2*2", kept.GetCell(2).CellFormula);
+            Assert.Equal(42, kept.GetCell(2).NumericCellValue);
+            Assert.Equal("42", GetDate.ReadExcel(file, "原有").Rows[0][2]);
         }
 
         [Fact]

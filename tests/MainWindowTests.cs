@@ -106,6 +106,21 @@ namespace Tests
             Assert.Equal("4301-5001", SQLite.SqlTab(主窗体.other_path, "GSM", false, out error).Rows[0][0]);
             Assert.Equal("600001-1", SQLite.SqlTab(主窗体.other_path, "LTE", false, out error).Rows[0][0]);
 
+            IWorkbook filled = Files.Open(template);
+            Assert.Equal("表头不可变更", filled.GetSheet("TD工参表").Text(1, 0));
+            IRow data = filled.GetSheet("TD工参表").CreateRow(2);
+            string[] values = { "102", "21", "小区C", "4302", "10080", "22", "116.3", "39.2", "240", "宏站" };
+            for (int c = 0; c < values.Length; c++)
+            {
+                data.CreateCell(c).SetCellValue(values[c]);
+            }
+            using (FileStream stream = File.Create(template))
+            {
+                filled.Write(stream);
+            }
+            Assert.Equal(new[] { "导入数据成功" }, Click("导入工参", template).Messages);
+            Assert.Equal(new[] { "102-21" }, SQLite.SqlTab(主窗体.other_path, "TDS", false, out error).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+
             Assert.Equal(new[] { "工参数据已清空！" }, Click("清空工参").Messages);
             Assert.Empty(SQLite.SqlTab(主窗体.other_path, "TDS", false, out error).Rows);
         }
@@ -144,10 +159,22 @@ namespace Tests
         }
 
         [Fact]
-        public void NeighbourLookupWithoutWorkspaceReportsIt()
+        public void NeighbourLookupAndTableExportWithoutWorkspace()
         {
             Neighbours.Rows.Add("101", "11", null, "101", "12");
             Assert.Equal(new[] { "没找到数据库，或没有找到表，请先创建工作空间！\n如果创建了工作空间，请先导入TD和GSM模板！" }, Click("TD-TD 添加邻区").Messages);
+
+            int listed = -1;
+            using (Dialogs dialogs = new Dialogs())
+            {
+                dialogs.Forms["XML"] = form =>
+                {
+                    listed = ((XML)form).checkedListBox1.Items.Count;
+                    form.Close();
+                };
+                Press("导出数据表");
+            }
+            Assert.Equal(0, listed);
         }
 
         [Fact]
@@ -204,12 +231,13 @@ namespace Tests
                 analysis = (PRBanalysis)form;
                 form.Control<Button>("button2").PerformClick();
                 ISheet sheet = Files.Open(template).GetSheet("干扰分析模板");
-                object[][] rows = new object[5][];
+                object[][] rows = new object[6][];
                 rows[0] = Enumerable.Range(0, 102).Select(i => (object)sheet.Text(0, i)).ToArray();
                 rows[1] = new object[] { "2026-12-01", "宽频" }.Concat(Enumerable.Range(0, 100).Select(i => (object)(-90.0))).ToArray();
                 rows[2] = new object[] { "2026-12-01", "中" }.Concat(Enumerable.Range(0, 100).Select(i => (object)(i < 30 ? -100.0 : -115.0))).ToArray();
                 rows[3] = new object[] { "2026-12-01", "低" }.Concat(Enumerable.Range(0, 100).Select(i => (object)(i < 5 ? -100.0 : -115.0 - i % 2))).ToArray();
                 rows[4] = new object[] { "2026-12-01", "无" }.Concat(Enumerable.Range(0, 100).Select(i => (object)(-118.0))).ToArray();
+                rows[5] = new object[] { "2026-12-01", "强" }.Concat(Enumerable.Range(0, 100).Select(i => (object)(-85.0))).ToArray();
                 Files.Workbook(input, "PRB", rows);
                 form.Control<TextBox>("textBox1").Text = input;
                 form.Control<Button>("button3").PerformClick();
@@ -230,6 +258,7 @@ namespace Tests
             Assert.Equal(new[] { "中", "30", "中" }, new[] { 1, 4, 8 }.Select(c => result.Text(2, c)));
             Assert.Equal(new[] { "低", "5", "低" }, new[] { 1, 4, 8 }.Select(c => result.Text(3, c)));
             Assert.Equal(new[] { "无", "0", "否", "" }, new[] { 1, 4, 6, 8 }.Select(c => result.Text(4, c)));
+            Assert.Equal(new[] { "强", "100", "特强干扰" }, new[] { 1, 4, 7 }.Select(c => result.Text(5, c)));
 
             Assert.Equal("高", analysis.GetPriorityString(-105, 0));
             Assert.Equal("中", analysis.GetPriorityString(-106, 20));
@@ -243,7 +272,7 @@ namespace Tests
             string file = Path.Combine(folder, "告警.txt");
             File.WriteAllLines(file, new[] {
                 "%%LST ALM:;%%", "RETCODE = 0  执行成功", "LST ALM", "站点A",
-                "  告警名称  =  小区不可用", "  告警发生时间  =  2026-12-01 09:00:00", "  定位信息  =  小区标识=11, 小区名称=A",
+                "  告警名称  =  小区不可用", "  告警发生时间  =  2026-12-01 09:00:00", "  定位信息  =  小区标识=11, ", "                小区名称=A",
                 "  附加信息1  =  无", "  恢复类型  =  未恢复", "  告警名称  =  时钟异常", "  恢复时间  =  2026-12-01 10:00:00",
                 "LST ALM", "站点B", "  网元断连" }, Encoding.UTF8);
             Form disconnected = null;

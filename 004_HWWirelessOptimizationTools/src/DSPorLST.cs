@@ -80,9 +80,11 @@ namespace HWWirelessOptimizationTools
 
                         using (StreamReader sr = new StreamReader(fs, System.Text.Encoding.Default))
                         {
-                            while (!sr.EndOfStream)
+                            string next = null;
+                            while (next != null || !sr.EndOfStream)
                             {
-                                line = sr.ReadLine();
+                                line = next ?? sr.ReadLine();
+                                next = null;
                                 // The line after an LST ALM command line (not a %% echo) holds the
                                 // element name, which applies to all following records until the
                                 // next command.
@@ -132,11 +134,12 @@ namespace HWWirelessOptimizationTools
                                 else if (line.IndexOf("定位信息") != -1)
                                 {
                                     ALM[0].Rows[ALM[0].Rows.Count - 1]["定位信息"] = reg.Replace(line, "$1");
-                                    // line never changes inside this loop.
-                                    while (line.IndexOf(" = ") == -1)
+                                    // The lines after it continue the value until one holds " = ", which the
+                                    // outer loop then handles as the next field or record.
+                                    while (!sr.EndOfStream && (next = sr.ReadLine()).IndexOf(" = ") == -1)
                                     {
-                                        ALM[0].Rows[ALM[0].Rows.Count - 1]["定位信息"] += line.Trim();
-
+                                        ALM[0].Rows[ALM[0].Rows.Count - 1]["定位信息"] += next.Trim();
+                                        next = null;
                                     }
                                 }
 

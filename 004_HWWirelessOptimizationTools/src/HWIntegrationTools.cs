@@ -103,6 +103,11 @@ namespace HWWirelessOptimizationTools
                             // import replaces that table's contents instead of appending.
                             SQLite.SQLite_TabDel(SQLite.SQLconn, "TDS");
                             SQLite.SQLite_table("TDS", SQLite.TcellString, SQLite.SQLconn);
+                            // The template's TD sheet holds the warning 表头不可变更 in its first data row.
+                            if (dataTable.Rows[0][0].ToString() == "表头不可变更")
+                            {
+                                dataTable.Rows.RemoveAt(0);
+                            }
                             SQLite.SQLite_Write2(SQLite.SQLconn, dataTable, "TDS");
                         }
                         if (dataTable.TableName == "GSM工参表")

@@ -21,7 +21,7 @@ namespace HWWirelessOptimizationTools
             // index1 is c2's position in ss itself. For "a[bc]d" with "[" and "]", c2 sits at 2 in
             // ss1, so index1 is 2+2=4 and the result is "bc".
             index1 = ss1.IndexOf(c2, StringComparison.OrdinalIgnoreCase) + (index + c1.Length);
-            if (index >= 0 && index1 >= 0 && index1 > index)
+            if (index >= 0 && index1 >= index + c1.Length)
             {
                 return ss.Substring(index + c1.Length, index1 - c1.Length - index);
             }
@@ -38,7 +38,7 @@ namespace HWWirelessOptimizationTools
             int index1 = 0;
             string ss1 = ss.Substring(index + c1.Length, ss.Length - (index + c1.Length));
             index1 = ss1.IndexOf(c2, StringComparison.OrdinalIgnoreCase) + (index + c1.Length);
-            if (index >= 0 && index1 >= 0 && index1 > index)
+            if (index >= 0 && index1 >= index + c1.Length)
             {
                 return ss.Substring(index + c1.Length, index1 - c1.Length - index);
             }

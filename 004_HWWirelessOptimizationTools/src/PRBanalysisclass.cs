@@ -121,9 +121,7 @@ namespace HWWirelessOptimizationTools
             // result ranges from 0 to 4.
             ret = (PrbInterLevel[1] * 1 + PrbInterLevel[2] * 2 + PrbInterLevel[3] * 3 + PrbInterLevel[4] * 4) / 100;
             double wild100 = Convert.ToDouble(ret);
-            // The bands are not exclusive of a stale value: 4.0, reached only when all 100 PRBs
-            // are at level 4, matches no branch, so PrbInterLev keeps the text from the previous
-            // call.
+            // 4.0 is reached only when all 100 PRBs are at level 4.
             if (wild100 == 0)
             {
                 PrbInterLev = "无干扰";
@@ -144,7 +142,7 @@ namespace HWWirelessOptimizationTools
             {
                 PrbInterLev = "超强干扰";
             }
-            if (wild100 >= 3 && wild100 < 4)
+            if (wild100 >= 3 && wild100 <= 4)
             {
                 PrbInterLev = "特强干扰";
             }

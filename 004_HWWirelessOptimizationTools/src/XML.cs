@@ -194,7 +194,7 @@ namespace HWWirelessOptimizationTools
 			new DirectoryInfo(this.path);
 			// The table names read from the database also feed the search box's autocomplete. With
 			// no tables, both stay empty.
-			this.temp = SQLite.SqlArray(this.path);
+			this.temp = SQLite.SqlArray(this.path) ?? new ArrayList();
 			if (this.temp.Count > 0)
 			{
 				this.checkedListBox1.DataSource = this.temp;

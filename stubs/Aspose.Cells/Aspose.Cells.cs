@@ -58,6 +58,10 @@ namespace Aspose.Cells
                             {
                                 sheet.Cells[cell.RowIndex, cell.ColumnIndex].PutValue(value);
                             }
+                            if (cell.CellType == CellType.Formula)
+                            {
+                                sheet.Cells[cell.RowIndex, cell.ColumnIndex].Formula = cell.CellFormula;
+                            }
                             if (cell.Hyperlink != null)
                             {
                                 sheet.Hyperlinks.Add(cell.RowIndex, cell.ColumnIndex, 1, 1, cell.Hyperlink.Address);
@@ -77,6 +81,8 @@ namespace Aspose.Cells
                 return;
             }
             IWorkbook book = Path.GetExtension(path).Equals(".xls", StringComparison.OrdinalIgnoreCase) ? (IWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
+            ICellStyle dateStyle = book.CreateCellStyle();
+            dateStyle.DataFormat = book.CreateDataFormat().GetFormat("yyyy-mm-dd hh:mm:ss");
             foreach (Worksheet sheet in Worksheets)
             {
                 ISheet target = book.CreateSheet(sheet.Name);
@@ -85,7 +91,7 @@ namespace Aspose.Cells
                     IRow targetRow = target.CreateRow(row.Key);
                     foreach (KeyValuePair<int, Cell> cell in row.Value)
                     {
-                        WriteValue(targetRow.CreateCell(cell.Key), cell.Value.Value);
+                        WriteValue(targetRow.CreateCell(cell.Key), cell.Value, dateStyle);
                     }
                 }
                 foreach (Hyperlink link in sheet.Hyperlinks)
@@ -137,8 +143,14 @@ namespace Aspose.Cells
             }
         }
 
-        static void WriteValue(ICell cell, object value)
+        /// <summary>A formula stays a formula, with its value as the cached result; a date is a date-formatted number.</summary>
+        static void WriteValue(ICell cell, Cell source, ICellStyle dateStyle)
         {
+            if (source.Formula != null)
+            {
+                cell.SetCellFormula(source.Formula);
+            }
+            object value = source.Value;
             if (value == null)
             {
                 return;
@@ -150,6 +162,11 @@ namespace Aspose.Cells
             else if (Cell.IsNumber(value))
             {
                 cell.SetCellValue(Convert.ToDouble(value, CultureInfo.InvariantCulture));
+            }
+            else if (value is DateTime)
+            {
+                cell.SetCellValue((DateTime)value);
+                cell.CellStyle = dateStyle;
             }
             else
             {
@@ -332,10 +349,14 @@ namespace Aspose.Cells
     {
         public object Value { get; private set; }
 
-        /// <summary>Numbers stay numbers and text stays text; DBNull clears the cell.</summary>
+        /// <summary>The formula of a cell loaded from a file, without its "="; null for a plain value.</summary>
+        internal string Formula;
+
+        /// <summary>Numbers stay numbers and text stays text; DBNull clears the cell. A value replaces a formula.</summary>
         public void PutValue(object value)
         {
             Value = value is DBNull ? null : value;
+            Formula = null;
         }
 
         internal static bool IsNumber(object value)
