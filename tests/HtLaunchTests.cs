@@ -153,6 +153,24 @@ namespace Tests
         }
 
         [Fact]
+        public void RuntimeCheckAsksWindowsInstallerForThisSystemsProductCodes()
+        {
+            string previous = Environment.GetEnvironmentVariable("MSI_INSTALLED_PRODUCTS");
+            bool is64 = Environment.Is64BitOperatingSystem;
+            try
+            {
+                Environment.SetEnvironmentVariable("MSI_INSTALLED_PRODUCTS", "{0};" + (is64 ? "{1D8E6291-B0D5-35EC-8441-6616F567A0F7}" : "{F0C3E5D1-1ADE-321E-8167-68EF0DE699A5}"));
+                Assert.True((bool)Call("ChackVC"));
+                Environment.SetEnvironmentVariable("MSI_INSTALLED_PRODUCTS", is64 ? "{196BB40D-1578-3D01-B289-BEFC77A11A1E}" : "{DA5E371C-6333-3D8A-93A4-6FD5B20BCC6E}");
+                Assert.False((bool)Call("ChackVC"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MSI_INSTALLED_PRODUCTS", previous);
+            }
+        }
+
+        [Fact]
         public void UpdateCheckComparesTheServedDateWithTheConfig()
         {
             File.WriteAllText(config, "<configuration><appSettings><add key=\"UpDate\" value=\"2026-06-01 00:00:00\" /></appSettings></configuration>");
