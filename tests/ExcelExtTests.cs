@@ -81,10 +81,7 @@ namespace Tests
             values.GetCell(0).CellStyle.DataFormat = original.CreateDataFormat().GetFormat("yyyy-mm-dd");
             values.CreateCell(2).SetCellFormula("B2*2");
             values.GetCell(2).SetCellValue(42);
-            using (FileStream stream = File.Create(file))
-            {
-                original.Write(stream);
-            }
+            original.Save(file);
             string ep;
             Assert.True(GetDate.AddExcelSheet(file, Table("t", new[] { "名称", "值" }, new object[] { "a", "1" }), "第一", out ep));
             Assert.True(GetDate.AddExcelSheet(file, Table("t", new[] { "名称" }, new object[] { "b" }), "第二", out ep));

@@ -151,6 +151,12 @@ namespace Tests
                     }
                 }
             }
+            return book.Save(path);
+        }
+
+        /// <summary>Writes the workbook to the file and returns its path.</summary>
+        public static string Save(this IWorkbook book, string path)
+        {
             using (FileStream stream = File.Create(path))
             {
                 book.Write(stream);

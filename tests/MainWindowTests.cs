@@ -114,10 +114,7 @@ namespace Tests
             {
                 data.CreateCell(c).SetCellValue(values[c]);
             }
-            using (FileStream stream = File.Create(template))
-            {
-                filled.Write(stream);
-            }
+            filled.Save(template);
             Assert.Equal(new[] { "导入数据成功" }, Click("导入工参", template).Messages);
             Assert.Equal(new[] { "102-21" }, SQLite.SqlTab(主窗体.other_path, "TDS", false, out error).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
 
