@@ -56,6 +56,8 @@ namespace Tests
             string list = Path.Combine(folder, "list.csv");
             File.WriteAllText(list, "序号,表名称,是否导出\n1,TDS,是\n2,GSM,否\n3,LTE,是", Encoding.Default);
             Assert.Equal(new[] { "TDS", "LTE" }, GetDate.GetCvsList(list).Cast<string>());
+            File.WriteAllText(list, "序号,表名称,是否导出\n", Encoding.Default);
+            Assert.Empty(GetDate.GetCvsList(list));
         }
 
         [Fact]
@@ -255,6 +257,9 @@ namespace Tests
             string list = Path.Combine(folder, "常用.csv");
             Assert.True(PrintTemplates.ImportToCsv(list, new ArrayList { "TDS", "GSM" }));
             Assert.Equal(new[] { "TDS", "GSM" }, GetDate.GetCvsList(list).Cast<string>());
+            string longName = Path.Combine(folder, "LTE参数导出模板[全部表]_2026年12月13日_第一版本_张三.xlsx");
+            Assert.True(PrintTemplates.ImportToCsv(longName, new ArrayList { "TDS" }));
+            Assert.Equal(new[] { "LTE参数导出模板_全部表__2026年12月13日_第一版本" }, Files.Open(longName).SheetNames());
 
             Assert.False(PrintTemplates.S333基站配置导出(Path.Combine(folder, "none", "x.xlsx")));
         }

@@ -21,8 +21,10 @@ namespace ConsoleApplication1
             Console.WriteLine("开始执行服务器状态检查...");
             // One Ping instance is reused for every check, and the checks run one after another.
             Ping p = new Ping();
-            PingReply pr = p.Send("bbs.updatecheck.example");
-            if (pr.Status == IPStatus.Success)
+            // A host name that does not resolve makes Send throw; that counts as a failed ping.
+            PingReply pr = null;
+            try { pr = p.Send("bbs.updatecheck.example"); } catch { }
+            if (pr != null && pr.Status == IPStatus.Success)
             {
                 Console.WriteLine("论坛服务器检查，运行正常！时延:{0}ms", pr.RoundtripTime);
             }
@@ -44,19 +46,20 @@ namespace ConsoleApplication1
             {
                 // Each update server gets a 1000 ms timeout; the forum ping above uses the default
                 // overload, which waits longer.
-                PingReply repy = p.Send(ip2[i], 1000);
-                if (repy.Status == IPStatus.Success)
+                PingReply repy = null;
+                try { repy = p.Send(ip2[i], 1000); } catch { }
+                if (repy != null && repy.Status == IPStatus.Success)
                 {
                     // Servers are numbered from 1 in the output, by their position in the list.
                     Console.WriteLine("国内更新服务器【{0}】，运行正常！时延:{1}ms", i + 1, repy.RoundtripTime);
                 }
                 else
                 {
-                    // When the ping fails, a successful DNS lookup still counts as reachable, but
-                    // no latency is shown because there is no round-trip time.
+                    // When the ping fails, a successful DNS lookup of the server still counts as
+                    // reachable, but no latency is shown because there is no round-trip time.
                     try
                     {
-                        System.Net.Dns.GetHostEntry("www.updatecheck.example");
+                        System.Net.Dns.GetHostEntry(ip2[i]);
                         Console.WriteLine("国内更新服务器【{0}】，运行正常！", i + 1);
                         // This counts servers reported reachable only through the DNS lookup. A
                         // direct ping success in this loop does not add to it.
@@ -77,8 +80,9 @@ namespace ConsoleApplication1
             }
             for (int i = 0; i < ip.Length; i++)
             {
-                PingReply repy = p.Send(ip[i], 1000);
-                if (repy.Status == IPStatus.Success)
+                PingReply repy = null;
+                try { repy = p.Send(ip[i], 1000); } catch { }
+                if (repy != null && repy.Status == IPStatus.Success)
                 {
                     Console.WriteLine("国外更新服务器【{0}】，运行正常！时延:{1}ms", i + 1, repy.RoundtripTime);
                     f++;
@@ -87,7 +91,7 @@ namespace ConsoleApplication1
                 {
                     try
                     {
-                        System.Net.Dns.GetHostEntry("www.updatecheck.example");
+                        System.Net.Dns.GetHostEntry(ip[i]);
                         Console.WriteLine("国外更新服务器【{0}】，运行正常！", i + 1);
                         f++;
                     }

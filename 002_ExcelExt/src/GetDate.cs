@@ -17,16 +17,22 @@ namespace ExcelExt
         public static ArrayList GetCvsList(string filepath)
         {
             // Skips the first line as a header. Every later line needs at least three
-            // comma-separated fields: field 1 holds the sheet name and field 2 the "是" mark.
+            // comma-separated fields: field 1 holds the sheet name and field 2 the "是" mark. A file
+            // with only the header gives an empty list.
             ArrayList rowlist = new ArrayList();
               // Encoding.Default is the system ANSI code page, so the selection list must be saved
               // in that encoding for "是" to match.
-              StreamReader sr = new StreamReader(filepath, Encoding.Default);
+              using (StreamReader sr = new StreamReader(filepath, Encoding.Default))
+              {
               sr.ReadLine(); 
               string Info;
               while (true)
               {
                   Info = sr.ReadLine();
+                  if (Info == null)
+                  {
+                      break;
+                  }
                   string[] tempinfo = Info.Split(',');
                   if (tempinfo[2] == "是")
                   {
@@ -40,6 +46,7 @@ namespace ExcelExt
                   }
               }
               sr.Close();
+              }
               return rowlist;
         }
 
@@ -333,7 +340,7 @@ namespace ExcelExt
                 list.Add(cells[0, 1].Value);
                 list.Add(cells[1, 1].Value);
                 // statrow is the zero-based row used as the header, and exporting starts there.
-                DataTable dataTable = cells.ExportDataTableAsString(statrow, 0, cells.MaxDataRow + 1, cells.MaxDataColumn + 1, true);
+                DataTable dataTable = cells.ExportDataTableAsString(statrow, 0, cells.MaxDataRow + 1 - statrow, cells.MaxDataColumn + 1, true);
 
                 return dataTable;
             }
@@ -357,7 +364,7 @@ namespace ExcelExt
 
                 Aspose.Cells.Cells cells = sheet.Cells;
 
-                DataTable dataTable = cells.ExportDataTableAsString(statrow, 0, cells.MaxDataRow + 1, cells.MaxDataColumn + 1, true);
+                DataTable dataTable = cells.ExportDataTableAsString(statrow, 0, cells.MaxDataRow + 1 - statrow, cells.MaxDataColumn + 1, true);
 
                 return dataTable;
             }

@@ -57,10 +57,9 @@ namespace ExcelExt
                             Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(sheetName);
                             mulu.Cells[mululine, 0].PutValue(mululine);//目录序号
                             mulu.Cells[mululine, 1].PutValue(sheetName);//目录名称
-                            // Links the name cell to A1 of the target sheet. The link target is
-                            // built from the sheet name as it stands, so a name with spaces or
-                            // special characters gives an unquoted sheet reference.
-                            mulu.Hyperlinks.Add(mululine, 1, 1, 1, sheetName + "!A1");
+                            // Links the name cell to A1 of the target sheet. The page suffix's
+                            // parentheses need the sheet reference in quotes.
+                            mulu.Hyperlinks.Add(mululine, 1, 1, 1, "'" + sheetName + "'!A1");
                             mululine++;
 
                             // GetPagedTable takes a 1-based page index, so j + 1 is passed. Index
@@ -204,8 +203,9 @@ namespace ExcelExt
                 // ARR[j].
                 for (int j = 0; j < ARR.Count; j++)  //使用模板化比较的Arr为核查名称,由于每一个名称可以包含多个数据，以及多个工参对象组，所以需要dt的循环
                 {
-                    // A failure in one table is written into the contents sheet and the loop moves
-                    // on, so the other tables are still exported. That table's sheet is not added.
+                    // A failure in one table is written into the contents sheet and added to
+                    // cwlist, and the loop moves on, so the other tables are still exported. That
+                    // table's sheet is not added.
                     try
                     {
                         // Single quotes are doubled so that a check name containing ' does not
@@ -405,10 +405,10 @@ namespace ExcelExt
                     }
                     catch (Exception e)
                     {
-                        // Writes at the current mululine without advancing it, so the next check's
-                        // first row overwrites this message in column 4 unless this was the last
-                        // check.
-                        mulu.Cells[mululine, 4].PutValue("异常:" + e.Message); 
+                        // The message takes the current row of the contents sheet, and the check
+                        // name joins the error list.
+                        mulu.Cells[mululine++, 4].PutValue("异常:" + e.Message); 
+                        cwlist.Add(ARR[j]);
                     }
                 }
                 mulu.AutoFitColumns();
@@ -695,8 +695,8 @@ namespace ExcelExt
             try
             {
                 // The file is written in the GBK code page so Chinese text opens correctly where
-                // that encoding is expected. Every field is wrapped in quotes, but embedded quotes
-                // and line breaks are not escaped.
+                // that encoding is expected. Every field is wrapped in quotes, and embedded quotes
+                // are doubled.
                 StreamWriter sw = new StreamWriter(Savefilename, false, Encoding.GetEncoding("GBK"));
                 ArrayList arr = new ArrayList();
                 for (int i = 0; i < dt.Columns.Count; i++)
@@ -706,7 +706,7 @@ namespace ExcelExt
                 sw.WriteLine(string.Format("\"{0}\"", string.Join("\",\"", arr.ToArray())));
                 foreach (DataRow row in dt.Rows)
                 {
-                    sw.WriteLine(string.Format("\"{0}\"", string.Join("\",\"", row.ItemArray)));
+                    sw.WriteLine(string.Format("\"{0}\"", string.Join("\",\"", row.ItemArray.Select(v => v.ToString().Replace("\"", "\"\"")))));
                 }
                 // The writer is closed only on success. An exception while writing goes to the
                 // catch with the file still open.

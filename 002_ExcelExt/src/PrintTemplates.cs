@@ -1,5 +1,6 @@
 using System.Collections;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace ExcelExt
 {
@@ -224,7 +225,8 @@ namespace ExcelExt
         /// <summary>
         /// Despite its name, this writes a workbook, not CSV. It lists the table names in arr with
         /// a yes/no export column that is prefilled with "是" for every row, and names the single
-        /// sheet after the file name without extension.
+        /// sheet after the file name without extension, cut to the 31 characters a sheet name may hold,
+        /// with each character that a sheet name may not hold replaced by "_".
         /// </summary>
         public static bool ImportToCsv(string filepath, ArrayList arr)
         {
@@ -232,7 +234,8 @@ namespace ExcelExt
             {
                 Aspose.Cells.Workbook workbook = new Aspose.Cells.Workbook();
                 workbook.Worksheets.Clear();
-                Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(Path.GetFileNameWithoutExtension(filepath));
+                string name = Regex.Replace(Path.GetFileNameWithoutExtension(filepath), @"[:\\/?*\[\]]", "_");
+                Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(name.Length > 31 ? name.Substring(0, 31) : name);
                 sheet.Cells[0, 0].PutValue("序号");
                 sheet.Cells[0, 1].PutValue("表名称");
                 sheet.Cells[0, 2].PutValue("是否导出（填写是即可）"); 
