@@ -20,6 +20,7 @@ namespace Tests
     public class HtLaunchTests : IDisposable
     {
         readonly Dictionary<string, byte[]> served = new Dictionary<string, byte[]>();
+        readonly List<string> requests = new List<string>();
         readonly HttpListener listener = new HttpListener();
         readonly string server;
         readonly string previousDirectory = Environment.CurrentDirectory;
@@ -63,6 +64,10 @@ namespace Tests
             {
                 return;
             }
+            lock (requests)
+            {
+                requests.Add(context.Request.Url.AbsolutePath);
+            }
             byte[] body;
             if (served.TryGetValue(context.Request.Url.AbsolutePath, out body))
             {
@@ -91,6 +96,21 @@ namespace Tests
             // The launcher ends with Application.Exit, which leaves a quit message for the next message loop: take it here.
             Application.DoEvents();
             return result;
+        }
+
+        void SetVCState(bool installed)
+        {
+            typeof(Launcher).GetField("VCState", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(launcher, installed);
+        }
+
+        /// <summary>Runs the message loop until the condition holds, for 15 s at the most.</summary>
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 300 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
         }
 
         /// <summary>Ids of the running processes whose command line names the program.</summary>
@@ -153,6 +173,67 @@ namespace Tests
         }
 
         [Fact]
+        public void AToolAlreadyRunningEndsTheLauncherBeforeTheUpdateCheck()
+        {
+            string tool = Path.Combine(Files.NewFolder(), "HWIntegrationTools");
+            File.Copy("/bin/sleep", tool);
+            Process.Start("chmod", "+x " + tool).WaitForExit();
+            using (Process running = Process.Start(tool, "30"))
+            using (Dialogs dialogs = new Dialogs())
+            {
+                try
+                {
+                    Call("Form1_Load", null, EventArgs.Empty);
+                    Assert.Equal(new[] { "程序已经运行！" }, dialogs.Messages);
+                    Assert.Empty(requests);
+                }
+                finally
+                {
+                    running.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void FailedDownloadsAreReportedAndTheToolStartsAnyway()
+        {
+            // The runtime installer comes from http://downloads.example/ on port 80: this server answers there too.
+            listener.Prefixes.Add("http://+:80/");
+            File.WriteAllText(config, "<configuration><appSettings><add key=\"UpDate\" value=\"2026-06-01 00:00:00\" /></appSettings></configuration>");
+            ServeUpdate("2026-06-01 00:00:00");
+            typeof(Launcher).GetField("NetState", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(launcher, true);
+            string installer = "/vcredist_x" + (Environment.Is64BitOperatingSystem ? "64" : "86") + ".exe";
+            foreach (byte[] download in new[] { null, Encoding.UTF8.GetBytes("不是安装程序") })
+            {
+                if (download != null)
+                {
+                    served[installer] = download;
+                }
+                List<int> before = Running("HWIntegrationTools.exe");
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    Call("LoadUpdataInfo");
+                    Pump(() => dialogs.Messages.Count > 0);
+                    Assert.StartsWith("下载Visual C++ 2010文件失败", Assert.Single(dialogs.Messages));
+                    Assert.NotEmpty(WaitForStart("HWIntegrationTools.exe", before));
+                }
+            }
+
+            // An update file that fails to download right after the runtime was installed.
+            ServeUpdate("2026-12-01 08:00:00", "missing.zip");
+            SetVCState(false);
+            List<int> started = Running("HWIntegrationTools.exe");
+            using (Dialogs dialogs = new Dialogs())
+            {
+                Assert.True((bool)Call("Maininit"));
+                Call("UpdaterStart");
+                Pump(() => dialogs.Messages.Count > 0);
+                Assert.Single(dialogs.Messages);
+                Assert.NotEmpty(WaitForStart("HWIntegrationTools.exe", started));
+            }
+        }
+
+        [Fact]
         public void RuntimeCheckAsksWindowsInstallerForThisSystemsProductCodes()
         {
             string previous = Environment.GetEnvironmentVariable("MSI_INSTALLED_PRODUCTS");
@@ -197,23 +278,27 @@ namespace Tests
             }
             served["/files/update-test.zip"] = zip.ToArray();
             served["/files/update-test.txt"] = Encoding.UTF8.GetBytes("<configuration />");
-            ServeUpdate("2026-12-01 08:00:00", "update-test.zip", "update-test.txt");
+            served["/files/HtLaunch.exe"] = Encoding.UTF8.GetBytes("新启动器");
+            ServeUpdate("2026-12-01 08:00:00", "HtLaunch.exe", "update-test.zip", "update-test.txt");
+            string autoUpdate = (string)typeof(Launcher).GetField("AutoUpdate", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             string extracted = Path.Combine(Application.StartupPath, "更新测试", "说明.txt");
             string moved = Path.Combine(Application.StartupPath, "update-test.config");
             List<int> before = Running("HWIntegrationTools.exe");
             try
             {
-                Assert.True((bool)Call("Maininit"));
-                Call("ChackDir", typeof(Launcher).GetField("AutoUpdate", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
-                Call("UpdaterStart");
-                for (int i = 0; i < 300 && !File.ReadAllText(config).Contains("2026-12-01"); i++)
+                using (Dialogs dialogs = new Dialogs())
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
+                    Assert.True((bool)Call("Maininit"));
+                    Call("ChackDir", autoUpdate);
+                    Call("UpdaterStart");
+                    Pump(() => File.ReadAllText(config).Contains("2026-12-01") || dialogs.Messages.Count > 0);
+                    Assert.Empty(dialogs.Messages);
                 }
                 Assert.Contains("value=\"2026-12-01 08:00:00\"", File.ReadAllText(config));
                 Assert.Equal("版本2", File.ReadAllText(extracted));
                 Assert.Equal("<configuration />", File.ReadAllText(moved));
+                // The running launcher is not replaced: its new copy stays in AutoUpdater.
+                Assert.Equal("新启动器", File.ReadAllText(Path.Combine(autoUpdate, "HtLaunch.exe")));
                 Assert.NotEmpty(WaitForStart("HWIntegrationTools.exe", before));
                 Application.DoEvents();
             }
@@ -221,6 +306,7 @@ namespace Tests
             {
                 Directory.Delete(Path.GetDirectoryName(extracted), true);
                 File.Delete(moved);
+                File.Delete(Path.Combine(autoUpdate, "HtLaunch.exe"));
             }
 
             TargetInvocationException refused = Assert.Throws<TargetInvocationException>(() => Call("GetPathInside", Application.StartupPath, "../outside.txt"));

@@ -87,7 +87,10 @@ namespace HtLaunch
 		/// <param name="e"></param>
 		private void Form1_Load(object sender, EventArgs e)
 		{
-			this.killProcess("HWIntegrationTools");
+			if (this.killProcess("HWIntegrationTools"))
+			{
+				return;
+			}
 			this.pictureBox2.Parent = this.pictureBox1;
 			this.pictureBox2.BackColor = Color.Transparent;
 			this.label1.Parent = this.pictureBox1;
@@ -106,7 +109,7 @@ namespace HtLaunch
 			try
 			{
 				WebClient wc = new WebClient();
-				wc.OpenRead(new Uri(dirPath));
+				wc.OpenRead(new Uri(dirPath)).Close();
 				wc.Dispose();
 				NetState = true;
 				LoadUpdataInfo();
@@ -240,7 +243,7 @@ namespace HtLaunch
 			}
 			catch (WebException er)
 			{
-				MeBox(string.Format("下载Visual C++ 2010文件失败，缺失该组件将会导致软件不可用，可尝试手动下载！\r\n失败原因：{0}", er.Message));
+				VCDownloadFailed(er);
 			}
 
 		}
@@ -270,11 +273,24 @@ namespace HtLaunch
 		/// <param name="de"></param>
 		private void progressCompleted(AsyncCompletedEventArgs de)
 		{
+			if (de.Error != null)
+			{
+				VCDownloadFailed(de.Error);
+				return;
+			}
 			label1.Text = string.Format("安装Visual C++ 2010文件....");
 			string startinfo = AutoUpdate + fileName;
 			ProcessStartInfo process = new ProcessStartInfo(startinfo);//定义程序执行信息  
 			process.UseShellExecute = true;//设置是否使用操作系统shell启动进程  
-			Process.Start(process);
+			try
+			{
+				Process.Start(process);
+			}
+			catch (Win32Exception er)
+			{
+				VCDownloadFailed(er);
+				return;
+			}
 			Thread.Sleep(1000);
 			do
 			{
@@ -282,6 +298,14 @@ namespace HtLaunch
 				VCState = ChackProcess(Path.GetFileNameWithoutExtension(fileName));
 			}
 			while (VCState == true);
+			this.backgroundWorker1.RunWorkerAsync();
+		}
+		/// <summary>
+		/// 下载或安装失败：提示后继续检查更新
+		/// </summary>
+		private void VCDownloadFailed(Exception er)
+		{
+			MeBox(string.Format("下载Visual C++ 2010文件失败，缺失该组件将会导致软件不可用，可尝试手动下载！\r\n失败原因：{0}", er.Message));
 			this.backgroundWorker1.RunWorkerAsync();
 		}
 		/// <summary>
@@ -375,13 +399,15 @@ namespace HtLaunch
 			{
 				string path = Dir;
 				DataSet up = new DataSet();
-				CNNWebClient client = new CNNWebClient();
-				Stream s = client.OpenReadAsyncWithTimeout(new Uri(path));
-				XmlReaderSettings settings = new XmlReaderSettings();
-				settings.DtdProcessing = DtdProcessing.Prohibit;
-				settings.XmlResolver = null;
-				up.ReadXml(XmlReader.Create(s, settings));
-				return up;
+				using (CNNWebClient client = new CNNWebClient())
+				using (Stream s = client.OpenReadAsyncWithTimeout(new Uri(path)))
+				{
+					XmlReaderSettings settings = new XmlReaderSettings();
+					settings.DtdProcessing = DtdProcessing.Prohibit;
+					settings.XmlResolver = null;
+					up.ReadXml(XmlReader.Create(s, settings));
+					return up;
+				}
 			}
 			catch
 			{
@@ -420,7 +446,8 @@ namespace HtLaunch
 		/// 进程监视
 		/// </summary>
 		/// <param name="name"></param>
-		private void killProcess(string name)
+		/// <returns>真：程序已经运行，启动器退出</returns>
+		private bool killProcess(string name)
 		{
 			Process[] myProcesses = Process.GetProcesses();
 			foreach (Process thisProcess in myProcesses)
@@ -429,8 +456,10 @@ namespace HtLaunch
 				{
 					MeBox("程序已经运行！");
 					Application.Exit();
+					return true;
 				}
 			}
+			return false;
 		}
 
 		/// <summary>
@@ -579,6 +608,7 @@ namespace HtLaunch
 				if (ex.Error != null)
 				{
 					MeBox(ex.Error.Message);
+					star();
 					return;
 				}
 			}
@@ -611,7 +641,7 @@ namespace HtLaunch
 			xmlDoc.XmlResolver = null;
 			try
 			{
-				xmlDoc.Load(path);
+				xmlDoc.Load(Application.StartupPath + "\\" + path);
 				XmlNode xNode;
 				XmlElement xElem1;
 				XmlElement xElem2;
@@ -651,7 +681,7 @@ namespace HtLaunch
 			XmlElement xElem1 = null;
 			try
 			{
-				xmlDoc.Load(path);
+				xmlDoc.Load(Application.StartupPath + "\\" + path);
 				xNode = xmlDoc.SelectSingleNode("//appSettings");
 				xElem1 = (XmlElement)xNode.SelectSingleNode("//add[@key=\"" + appKey + "\"]");
 			}
@@ -839,6 +869,11 @@ namespace HtLaunch
 						{
 							File.Delete(target);
 
+						}
+						else
+						{
+							// 正在运行的启动器不能覆盖，新文件留在AutoUpdater中
+							continue;
 						}
 					}
 					File.Move(source, target);
