@@ -215,6 +215,7 @@ namespace Tests
                     Call("LoadUpdataInfo");
                     Pump(() => dialogs.Messages.Count > 0);
                     Assert.StartsWith("下载Visual C++ 2010文件失败", Assert.Single(dialogs.Messages));
+                    Pump(() => Running("HWIntegrationTools.exe").Except(before).Any());
                     Assert.NotEmpty(WaitForStart("HWIntegrationTools.exe", before));
                 }
             }
@@ -229,6 +230,7 @@ namespace Tests
                 Call("UpdaterStart");
                 Pump(() => dialogs.Messages.Count > 0);
                 Assert.Single(dialogs.Messages);
+                Pump(() => Running("HWIntegrationTools.exe").Except(started).Any());
                 Assert.NotEmpty(WaitForStart("HWIntegrationTools.exe", started));
             }
         }

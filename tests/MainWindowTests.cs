@@ -237,6 +237,12 @@ namespace Tests
                 rows[5] = new object[] { "2026-12-01", "强" }.Concat(Enumerable.Range(0, 100).Select(i => (object)(-85.0))).ToArray();
                 Files.Workbook(input, "PRB", rows);
                 form.Control<TextBox>("textBox1").Text = input;
+                form.Control<TextBox>("txtHighPrioritySS").Text = "-100";
+                form.Control<TextBox>("txtMidPrioritySS").Text = "-112";
+                form.Control<TextBox>("txtLowPrioritySS").Text = "-116";
+                form.Control<TextBox>("txtLowPrbCnt").Text = "3";
+                form.Control<Button>("button3").PerformClick();
+                form.Control<TextBox>("txtMidPrbCnt").Text = "";
                 form.Control<Button>("button3").PerformClick();
             };
             using (dialogs)
@@ -248,7 +254,8 @@ namespace Tests
                     System.Threading.Thread.Sleep(20);
                 }
             }
-            Assert.Equal(new[] { "导出模板完毕！", "分析完成！" }, dialogs.Messages);
+            Assert.Equal(new[] { "导出模板完毕！", "分析完成！" }, dialogs.Messages.Take(2));
+            Assert.StartsWith("分析参数错误！", dialogs.Messages[2]);
             ISheet result = Files.Open(output).GetSheetAt(0);
             Assert.Equal(new[] { "网元名称", "是否干扰小区", "优先级", "干扰类型" }, new[] { result.Text(0, 1), result.Text(0, 6), result.Text(0, 8), result.Text(0, 9) });
             Assert.Equal(new[] { "宽频", "-90", "100", "是", "高", "宽频干扰" }, new[] { 1, 2, 4, 6, 8, 9 }.Select(c => result.Text(1, c)));
@@ -257,9 +264,12 @@ namespace Tests
             Assert.Equal(new[] { "无", "0", "否", "" }, new[] { 1, 4, 6, 8 }.Select(c => result.Text(4, c)));
             Assert.Equal(new[] { "强", "100", "特强干扰" }, new[] { 1, 4, 7 }.Select(c => result.Text(5, c)));
 
-            Assert.Equal("高", analysis.GetPriorityString(-105, 0));
-            Assert.Equal("中", analysis.GetPriorityString(-106, 20));
-            Assert.Equal("低", analysis.GetPriorityString(-106, 19));
+            Assert.Equal("高", analysis.GetPriorityString(-100, 0));
+            Assert.Equal("", analysis.GetPriorityString(-103, 0));
+            Assert.Equal("中", analysis.GetPriorityString(-112, 20));
+            Assert.Equal("低", analysis.GetPriorityString(-113, 30));
+            Assert.Equal("", analysis.GetPriorityString(-114, 2));
+            Assert.Equal("", analysis.GetPriorityString(-117, 30));
             analysis.Close();
         }
 

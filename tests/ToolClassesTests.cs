@@ -44,6 +44,7 @@ namespace Tests
             rnc.Get_CELLINTRAFREQHO("ADD TCELLINTRAFREQHO:CELLID=11, INTRAFREQREPORTMODE=PERIODICAL_REPORTING, FILTERCOEFFORINTRACELL=D3, HYSTFORINTRACELL=0, TRIGTIMEINTRACELL=D320, RPTPERIODFORINTRACELL=D1000, THDFORINTRAHO=-100;");
             rnc.Get_CELLINTRAFREQHO("ADD TCELLINTRAFREQHO:CELLID=11, INTRAFREQREPORTMODE=EVENT_TRIGGER, FILTERCOEFFOR1G1I=D3, INTRAABLTHDFOR1I=-95, HYSTFOR1G=2, HYSTFOR1I=2, TRIGTIME1G=D320, TRIGTIME1I=D640, PERIODFOR1G=D1000, AMNTOFRPT1G=D4;");
             rnc.Get_TLSELRESEL("ADD TLTESELRESEL:CELLID=11, EARFCN=38400, MEASBANDWIDTH=D100, EARFCNPRIORITY=5, EMEASINDRSRQ=NO, EQRXLEVMINRSRP=-64, ETHDTOHIGHRSRP=8, ETHDTOLOWRSRP=4, DETECTIND=TRUE, BLACKLISTCELLNUM=0;");
+            rnc.Get_TLSELRESEL("ADD TLTESELRESEL:CELLID=12, EARFCN=38400, MEASBANDWIDTH=D100, EARFCNPRIORITY=5, EMEASINDRSRQ=YES, EQRXLEVMINRSRQ=-18, ETHDTOHIGHRSRQ=6, ETHDTOLOWRSRQ=3, EQRXLEVMINRSRP=-64, ETHDTOHIGHRSRP=8, ETHDTOLOWRSRP=4, DETECTIND=TRUE, BLACKLISTCELLNUM=0;");
 
             rnc.Print_TCELL();
             rnc.Print_Carrier2();
@@ -67,6 +68,7 @@ namespace Tests
             Assert.Equal(1, rnc.CELLINTRAFREQHO_Cnt);
             Assert.Equal(new[] { "11", "小区A", "PERIODICAL_REPORTING", "-100", "EVENT_TRIGGER", "-95", "D4" }, new[] { 1, 2, 3, 8, 9, 11, 17 }.Select(c => rnc.CELLINTRAFREQHO[0, c]));
             Assert.Equal(new[] { "小区A", "38400", "NO", "NULL", "-64", "4", "0" }, new[] { 2, 3, 6, 7, 10, 12, 14 }.Select(c => rnc.TLSELRESEL[0, c]));
+            Assert.Equal(new[] { "YES", "-18", "6", "3", "-64" }, new[] { 6, 7, 8, 9, 10 }.Select(c => rnc.TLSELRESEL[1, c]));
         }
 
         static double[] Prb(Func<int, double> level)
@@ -112,8 +114,8 @@ namespace Tests
             Assert.Equal("一般干扰", PRBanalysisclass.PrbInterLev);
             Assert.Equal(0, PRBanalysisclass.PrbInterDJ(new[] { -120.0 }));
             Assert.Equal("无干扰", PRBanalysisclass.PrbInterLev);
-            Assert.Equal(1.414, PRBanalysisclass.Stdev(new[] { -100.0, -102.0 }));
-            Assert.Equal(new[] { 2, 3 }, PRBanalysisclass.getContinueSSList(new[] { 1.0, 5, 5, 0, 5, 5, 5, 0, 5 }, 2));
+            Assert.Equal(1, PRBanalysisclass.Stdev(new[] { -100.0, -102.0 }));
+            Assert.Equal(new[] { 2, 3, 1 }, PRBanalysisclass.getContinueSSList(new[] { 1.0, 5, 5, 0, 5, 5, 5, 0, 5 }, 2));
             Assert.Equal(18, table.Columns.Count);
             row[2] = "x";
             for (int i = 3; i < 102; i++)
@@ -138,6 +140,7 @@ namespace Tests
             cells.Rows.Add("12", null);
             string xml = Path.Combine(folder, "cells.xml");
             DataToXml.ConvertDataSetToXML(set, xml);
+            Assert.ThrowsAny<IOException>(() => DataToXml.ConvertDataSetToXML(set, Path.Combine(folder, "none", "cells.xml")));
             DataTable back = DataToXml.XmlToDataTable(xml);
             Assert.Equal(new[] { "11", "12" }, back.Rows.Cast<DataRow>().Select(r => r["CELLID"].ToString()));
             Assert.Equal("小区A", back.Rows[0]["NAME"]);

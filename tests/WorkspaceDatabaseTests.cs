@@ -43,6 +43,9 @@ namespace Tests
                 SQLite.SQLite_table("TDS", SQLite.TcellString, conn);
                 DataSet set = new DataSet();
                 set.Tables.Add(Table("参数", new[] { "A", "B" }));
+                DataTable typed = set.Tables.Add("数值");
+                typed.Columns.Add("N", typeof(int));
+                typed.Columns.Add("D", typeof(double));
                 Assert.True(SQLite.SQLite_table2(conn, set));
                 set.Tables[0].Columns.Add("C", typeof(long));
                 Assert.True(SQLite.SQLite_table2(conn, set));
@@ -51,7 +54,7 @@ namespace Tests
             Assert.True(SQLite.SQLite_table(Table("表一", new[] { "x", "y" }), db));
             Assert.True(SQLite.SQLite_table("a int, b text", db, "表二"));
 
-            Assert.Equal(new[] { "TDS", "参数", "小区", "表一", "表二" }.OrderBy(n => n, System.StringComparer.Ordinal), SQLite.SqlArray(db).Cast<string>());
+            Assert.Equal(new[] { "TDS", "参数", "数值", "小区", "表一", "表二" }.OrderBy(n => n, System.StringComparer.Ordinal), SQLite.SqlArray(db).Cast<string>());
             Assert.Equal(SQLite.TcellString, SQLite.SqlArray(db, "TDS").Cast<string>());
             Assert.Equal(new[] { "A", "B", "C" }, SQLite.SqlArray(db, "参数").Cast<string>());
             Assert.Equal("CELL_NAME", SQLite.SqlArray(db, "小区")[2]);
@@ -80,6 +83,10 @@ namespace Tests
                 set.Tables.Add(Table("参数", new[] { "A", "B", "C" }, new object[] { "1", "2", "3" }, new object[] { "4", "5", "6" }));
                 SQLite.SQLite_table2(conn, set);
                 Assert.True(SQLite.SQLite_Write1(conn, new ArrayList { "参数" }, set));
+                // A deleted row leaves a gap in the rowids before the next write.
+                string ep;
+                Assert.True(SQLite.Sql_Cmd(conn, "delete from 参数 where A = '1'", out ep));
+                Assert.True(SQLite.SQLite_Write1(conn, new ArrayList { "参数" }, set));
                 Assert.True(SQLite.SQLite_Write4(conn, set.Tables[0], "参数"));
 
                 Dictionary<string, List<Dictionary<string, string>>> rows = new Dictionary<string, List<Dictionary<string, string>>>
@@ -103,7 +110,7 @@ namespace Tests
             Assert.Equal(new[] { "4301-5001", "5001", "G小区", "4301" }, Row(SQLite.SqlTab(db, "GSM", false, out error), 0).Take(4));
             Assert.Equal("101-11", Row(SQLite.SqlTab(db, "TDS", false, out error), 0)[0]);
             DataTable written = SQLite.SqlTab(db, "参数", false, out error);
-            Assert.Equal(new[] { new[] { "1", "2", "3" }, new[] { "4", "5", "6" }, new[] { "1", "2", "3" }, new[] { "4", "5", "6" } }, Enumerable.Range(0, 4).Select(i => Row(written, i)));
+            Assert.Equal(new[] { new[] { "4", "5", "6" }, new[] { "1", "2", "3" }, new[] { "4", "5", "6" }, new[] { "1", "2", "3" }, new[] { "4", "5", "6" } }, Enumerable.Range(0, 5).Select(i => Row(written, i)));
             DataTable alarms = SQLite.SqlTab(db, "select * from 告警 order by 网元", true, out error);
             Assert.Equal(new[] { "网元", "告警", "级别", "备注" }, alarms.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(new[] { "N2", "", "紧急", "" }, Row(alarms, 1));
@@ -117,7 +124,9 @@ namespace Tests
             {
                 Assert.False(SQLite.SQLite_createtable(conn, Table("x", new[] { "id" }), "表三"));
                 Assert.Contains("表三", dialogs.Messages.Single());
+                Assert.True(SQLite.SQLite_createtable(conn, Table("x", new[] { "id" }, new object[] { "1" }), "表五"));
             }
+            Assert.Equal("1", SQLite.Sql_Ruselt(db, "select count(0) from 表五"));
         }
 
         [Fact]
@@ -169,9 +178,12 @@ namespace Tests
             using (SQLiteConnection conn = Open())
             {
                 SQLite.SQLite_createtable(conn, Table("x", new[] { "a" }, new object[] { "1" }), "T");
-                SQLite.SQLite_createtable(conn, Table("x", new[] { "a" }, new object[] { "1" }), "U");
+                SQLite.SQLite_createtable(conn, Table("x", new[] { "a" }, new object[] { "1" }), "U", "PRIMARY KEY (a)");
             }
-            Assert.True(SQLite.清除数据库表内容(db));
+            using (new Dialogs())
+            {
+                Assert.True(SQLite.清除数据库表内容(db));
+            }
             string error;
             Assert.Empty(SQLite.SqlTab(db, "T", false, out error).Rows);
             Assert.Equal(new[] { "T", "U" }, SQLite.SqlArray(db).Cast<string>());

@@ -76,7 +76,7 @@ namespace HWWirelessOptimizationTools
                         FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                         // Captures the text after the first "= " run of spaces on a key line, e.g.
                         // "告警名称  =  X" gives "X".
-                        Regex reg = new Regex(@"^.*= +([^ ].*)$", RegexOptions.IgnoreCase);
+                        Regex reg = new Regex(@"^.*?= +([^ ].*)$", RegexOptions.IgnoreCase);
 
                         using (StreamReader sr = new StreamReader(fs, System.Text.Encoding.Default))
                         {
@@ -200,9 +200,9 @@ namespace HWWirelessOptimizationTools
                 {
 
                     templine[0] = sr.ReadLine();
-                    // Only the first line is checked; a file starting with anything else is
-                    // rejected. An empty file makes this read null and throws.
-                    if (templine[0].ToString().IndexOf("DSP TCELL") != -1)
+                    // Only the first line is checked; a file starting with anything else, or an
+                    // empty file, is rejected.
+                    if (templine[0] != null && templine[0].ToString().IndexOf("DSP TCELL") != -1)
                     {
 
                         while (!sr.EndOfStream)

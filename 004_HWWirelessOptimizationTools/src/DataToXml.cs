@@ -74,9 +74,9 @@ namespace HWWirelessOptimizationTools
             }
             catch
             {
-                // Any failure, including an invalid element name from a table or column name, ends
-                // silently with a partial file left on disk.
-                return;
+                // Any failure, including an invalid element name from a table or column name, goes
+                // on to the caller; a partial file may be left on disk.
+                throw;
             }
             finally
             {
@@ -169,7 +169,7 @@ namespace HWWirelessOptimizationTools
             }
             catch
             {
-                return;
+                throw;
             }
             finally
             {

@@ -77,6 +77,7 @@ namespace HWWirelessOptimizationTools
                 SQLite.SQLite_table("TDS", SQLite.TcellString, SQLite.SQLconn);
                 SQLite.SQLite_table("GSM", SQLite.GsmcellString, SQLite.SQLconn);
                 SQLite.SQLite_table("LTE", SQLite.LTEcellString, SQLite.SQLconn);
+                SQLite.CloseSQL(主窗体.other_path);
                 return;
             }
             try
@@ -255,11 +256,11 @@ namespace HWWirelessOptimizationTools
                             object obj3 = sQLiteCommand3.ExecuteScalar();
                             object obj4 = sQLiteCommand4.ExecuteScalar();
                             // NCC and BCC are the first and second characters of the BSIC. A
-                            // neighbour missing from the GSM table leaves obj4 null. A BSIC
-                            // shorter than 2 characters also throws. Either case lands in the
-                            // catch, which stops every remaining row.
-                            string text = obj4.ToString().Substring(0, 1);
-                            string text2 = obj4.ToString().Substring(1, 1);
+                            // neighbour missing from the GSM table, or a shorter BSIC, leaves them
+                            // empty.
+                            string bsic = Convert.ToString(obj4);
+                            string text = bsic.Length > 0 ? bsic.Substring(0, 1) : "";
+                            string text2 = bsic.Length > 1 ? bsic.Substring(1, 1) : "";
                             // Column 4 serves as both GSMCELLID and CI, and column 3 is the LAC.
                             string value = "ADD TGSMNCELL: CELLID=" + val2 + ", GSMCELLID=" + val4 + ", CELLINDIVIDALOFFSET=0, TPENALTYHCSRESELECT=NOT_USED, TEMPOFFSET1=T03, NCELLTYPE=FALSE;";
                             string value2 = string.Concat(new string[]

@@ -98,9 +98,17 @@ namespace HWWirelessOptimizationTools
             progressBar1.Maximum = dtPrb.Rows.Count;
             int cnt = 1;
 
-            // Thresholds are parsed with the current culture on every run. A non-numeric entry
-            // makes double.Parse throw.
-            inittxt();
+            // Thresholds are parsed with the current culture on every run. An empty or
+            // non-numeric entry stops the analysis with a message.
+            try
+            {
+                inittxt();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("分析参数错误！\r\n" + ex.Message);
+                return;
+            }
 
             progressBar1.Visible = true;
             label4.Visible = true;
@@ -207,19 +215,19 @@ namespace HWWirelessOptimizationTools
         {
             string result = "";
 
-            // Rules are checked in order: average at or above InterferenceSS gives 高, else a count
-            // of at least MidPrbCnt gives 中, else a count below LowPrbCnt gives 低. With the
-            // defaults 20 and 25, every count gets a label. An empty string results only when
-            // LowPrbCnt <= count < MidPrbCnt.
-            if (avgSS >= InterferenceSS)
+            // Rules are checked in order, as the form states them: average at or above
+            // HighPrioritySS gives 高, else average at or above MidPrioritySS with a count of at
+            // least MidPrbCnt gives 中, else average at or above LowPrioritySS with a count of at
+            // least LowPrbCnt gives 低. Otherwise the result is an empty string.
+            if (avgSS >= HighPrioritySS)
             {
                 result = "高";
             }
-            else if (rbCnt >= MidPrbCnt)
+            else if (avgSS >= MidPrioritySS && rbCnt >= MidPrbCnt)
             {
                 result = "中";
             }
-            else if (rbCnt < LowPrbCnt)
+            else if (avgSS >= LowPrioritySS && rbCnt >= LowPrbCnt)
             {
                 result = "低";
             }

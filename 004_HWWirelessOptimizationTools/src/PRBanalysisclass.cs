@@ -304,8 +304,7 @@ namespace HWWirelessOptimizationTools
             {
                 double ss = dblArr[i];
                 // A run counts consecutive values strictly above threshold. A run still open at
-                // the end of the array is never added, so a series that ends above threshold loses
-                // its last run.
+                // the end of the array is added after the loop.
                 if (ss > threshold)
                     cnt++;
                 else
@@ -315,6 +314,8 @@ namespace HWWirelessOptimizationTools
                     cnt = 0;
                 }
             }
+            if (cnt > 0)
+                ret.Add(cnt);
             return ret;
         }
 
@@ -409,10 +410,8 @@ namespace HWWirelessOptimizationTools
                 double num = arr[i];
                 devSum += (num - average) * (num - average);
             }
-            // This is the square root of the plain sum of squared deviations, not divided by n, so
-            // results grow with array length and the fixed thresholds used elsewhere assume the
-            // current window sizes.
-            var standard = Math.Sqrt(devSum);//保留三位小数之后返回
+            // The population standard deviation: the mean squared deviation over n.
+            var standard = Math.Sqrt(devSum / arr.Length);//保留三位小数之后返回
             return Math.Round(standard, 3);
         }
 
@@ -503,12 +502,10 @@ namespace HWWirelessOptimizationTools
             }
             else if (PSTDEV > 2 && PSTDEV6 < 1.2 & InterferenceSSCnt> 4)
             {
-                // Compares the mean of the first x1 PRBs, capped at 20, with a block of the same
-                // size near the end. The end block starts at Length - (x1+1), so it stops one PRB
-                // short of the last one.
+                // Compares the mean of the first x1 PRBs, capped at 20, with the last x1 PRBs.
                 int x1 = InterferenceSSCnt;
                 if (x1 > 20) x1 = 20;
-                if (SubArray(arr, 0, x1).Cast<double>().Average()-SubArray(arr, arr.Length - (x1+1), x1).Cast<double>().Average() > 10)
+                if (SubArray(arr, 0, x1).Cast<double>().Average()-SubArray(arr, arr.Length - x1, x1).Cast<double>().Average() > 10)
                 {
                     //杂散干扰 关注
                     alist.Add("杂散干扰");
@@ -527,7 +524,7 @@ namespace HWWirelessOptimizationTools
                         alist.Add("结合现场情况可增加水平/垂直隔离度、调整方位角、增加DCS1800滤波器、更换D频段天线等");
                     }
                 }
-                else if(SubArray(arr, 0, x1).Cast<double>().Average() - SubArray(arr, arr.Length - (x1+1), x1).Cast<double>().Average() < 10)
+                else if(SubArray(arr, 0, x1).Cast<double>().Average() - SubArray(arr, arr.Length - x1, x1).Cast<double>().Average() < 10)
                 {
                     alist.Add("其他干扰");
                 }

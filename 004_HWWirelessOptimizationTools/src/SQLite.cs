@@ -82,10 +82,10 @@ namespace HWWirelessOptimizationTools
                     if (File.Exists(filepath))
                     {
                         conn.Open();
-                        // The list includes every schema entry, not just tables. The rows are
+                        // Only tables are listed; indexes have no rows to delete. The rows are
                         // deleted but the table definitions stay, so the workspace keeps its
                         // structure.
-                        string sql = "select name from sqlite_master";
+                        string sql = "select name from sqlite_master where type='table'";
                         SQLiteDataAdapter da = new SQLiteDataAdapter(sql, conn);
                         DataSet DS = new DataSet();
                         da.Fill(DS, "Temp");
@@ -348,6 +348,8 @@ namespace HWWirelessOptimizationTools
                     DataType = "int64";
                     break;
                 default:
+                    // Any other type by its name without the namespace, e.g. System.Int32 as Int32.
+                    DataType = DataType.Substring(DataType.LastIndexOf('.') + 1);
                     break;
             }
             return DataType;
@@ -560,12 +562,9 @@ namespace HWWirelessOptimizationTools
                     {                        
                         Value.Append("," + QuoteName(DS.Tables[tablena].Columns[m].ColumnName) + "=" + names[m - 1]);                        
                     }
-                    // The update targets the row just inserted by assuming its rowid is the
-                    // previous row count plus the loop index plus one. For example, with 10
-                    // existing rows, the first new row (j = 0) is updated at rowid 11. This holds
-                    // only while the table's rowids run 1..crow with no gaps and nothing else
-                    // inserts into the table during this loop.
-                    string Update = string.Format("UPDATE {0} SET {1} WHERE _ROWID_ = {2};", QuoteName(tablena),Value,j+crow+1);
+                    // The update targets the row just inserted, by the connection's last insert
+                    // rowid.
+                    string Update = string.Format("UPDATE {0} SET {1} WHERE _ROWID_ = {2};", QuoteName(tablena),Value,conn.LastInsertRowId);
                     com.CommandText = Update;
                     com.ExecuteNonQuery();
                 }
@@ -789,11 +788,13 @@ namespace HWWirelessOptimizationTools
             try
             {
                 string sqll = "select count(0) from " + QuoteName(tablename) + ";";
-                SQLiteCommand comm = new SQLiteCommand(sqll, conn);
-                SQLiteDataReader reader = comm.ExecuteReader();
-                reader.Read();
-                crow = Convert.ToInt32(reader[0].ToString());
-                return crow;
+                using (SQLiteCommand comm = new SQLiteCommand(sqll, conn))
+                using (SQLiteDataReader reader = comm.ExecuteReader())
+                {
+                    reader.Read();
+                    crow = Convert.ToInt32(reader[0].ToString());
+                    return crow;
+                }
             }
             catch
             {
@@ -1224,7 +1225,7 @@ namespace HWWirelessOptimizationTools
                     // A table smaller than the chunk size goes into one workbook. A larger one is
                     // split across several files. For example, 900000 rows with a chunk size of
                     // 400000 give Ceiling(2.25) = 3 files, read from offsets 0, 400000 and 800000.
-                    if (maxrow < Rows)
+                    if (maxrow <= Rows)
                     {
                         DT = new DataTable();
                         Workbook wook = new Workbook();
@@ -1333,7 +1334,7 @@ namespace HWWirelessOptimizationTools
                             Application.DoEvents();
                             for (int m = 0; m < reader.VisibleFieldCount; m++)
                             {
-                                chead.Add(reader[m].ToString());
+                                chead.Add(reader[m].ToString().Replace("\"", "\"\""));
                             }
                             hc = string.Format("\"{0}\"", string.Join("\",\"", chead.ToArray()));
                             writer.WriteLine(hc);                     
@@ -1407,7 +1408,7 @@ namespace HWWirelessOptimizationTools
                             // Tables at or below the sheet limit are written here. Larger ones are
                             // only collected in BigData and reported by name afterwards; they must
                             // be exported one at a time with SqlToExcel.
-                            if (maxrow < Rows)
+                            if (maxrow <= Rows)
                             {
                                 DT = new DataTable();
                                 sqlstr = string.Format("SELECT * FROM {0} LIMIT {1}, {2};", QuoteName(item), 0, maxrow);
@@ -1667,9 +1668,7 @@ namespace HWWirelessOptimizationTools
             catch(Exception ex)
             {
                 ep = ex.Message;
-                // Failure is signalled only through ep being non-empty. The return value is true
-                // in both cases.
-                return true;
+                return false;
             }
         }
         /// <summary>
@@ -1680,11 +1679,12 @@ namespace HWWirelessOptimizationTools
         /// <returns></returns>
         public static bool SQLite_createtable(SQLiteConnection conn, DataTable Dt, string TAB)
         {            
+            SQLiteTransaction trans = null;
             try
             {
                 SQLiteCommand Comm = new SQLiteCommand(conn);
                 //初始化事务
-                SQLiteTransaction trans = conn.BeginTransaction();
+                trans = conn.BeginTransaction();
                 ArrayList clomuns = new ArrayList();
                 foreach (DataColumn item in Dt.Columns)
                 {
@@ -1715,6 +1715,11 @@ namespace HWWirelessOptimizationTools
             }
             catch (SQLiteException ex)
             {
+                // The transaction is rolled back, so no later work on the connection runs inside it.
+                if (trans != null)
+                {
+                    trans.Dispose();
+                }
                 OpenMessage.ErrorMessags(ex.Message);
                 GC.Collect();
                 return false;
@@ -1728,11 +1733,12 @@ namespace HWWirelessOptimizationTools
         /// <returns></returns>
         public static bool SQLite_createtable(SQLiteConnection conn, DataTable Dt, string TAB,string PRIMARY)
         {
+            SQLiteTransaction trans = null;
             try
             {
                 SQLiteCommand Comm = new SQLiteCommand(conn);
                 //初始化事务
-                SQLiteTransaction trans = conn.BeginTransaction();
+                trans = conn.BeginTransaction();
 
                 ArrayList clomuns = new ArrayList();
                 foreach (DataColumn item in Dt.Columns)
@@ -1765,6 +1771,11 @@ namespace HWWirelessOptimizationTools
             }
             catch (SQLiteException ex)
             {
+                // The transaction is rolled back, so no later work on the connection runs inside it.
+                if (trans != null)
+                {
+                    trans.Dispose();
+                }
                 OpenMessage.ErrorMessags(ex.Message);
                 GC.Collect();
                 return false;

@@ -263,7 +263,7 @@ namespace HWWirelessOptimizationTools
             {
                 TLSELRESEL[TLSELRESEL_Cnt, 7] = JQ_String.StrBetween(LineText, ", EQRXLEVMINRSRQ=", ", ETHDTOHIGHRSRQ=");
                 TLSELRESEL[TLSELRESEL_Cnt, 8] = JQ_String.StrBetween(LineText, ", ETHDTOHIGHRSRQ=", ", ETHDTOLOWRSRQ=");
-                TLSELRESEL[TLSELRESEL_Cnt, 9] = JQ_String.StrBetween(LineText, ", ETHDTOLOWRSRQ=", ", ETHDTOLOWRSRP=");
+                TLSELRESEL[TLSELRESEL_Cnt, 9] = JQ_String.StrBetween(LineText, ", ETHDTOLOWRSRQ=", ", EQRXLEVMINRSRP=");
             }
             else
             {
@@ -883,9 +883,7 @@ namespace HWWirelessOptimizationTools
         {
             // The raw line is kept so the next call can compare its head with this one.
             templine[CELLINTRAFREQHO_Cnt] = LineText;
-            // On the very first call this block opens row 0, and then the block below runs as
-            // well. At that point templine[0] is this same line, so the heads compare equal and
-            // the same line is also read into columns 9 to 17.
+            // On the very first call this block opens row 0; the block below handles later lines.
             if (CELLINTRAFREQHO_Cnt == 0)
             {
                 CELLINTRAFREQHO[CELLINTRAFREQHO_Cnt, 0] = Rnc_id;
@@ -898,7 +896,7 @@ namespace HWWirelessOptimizationTools
                 CELLINTRAFREQHO[CELLINTRAFREQHO_Cnt, 8] = JQ_String.StrBetween(LineText, ", THDFORINTRAHO=", ";");
                 CELLINTRAFREQHO_Cnt++;
             }
-            if (CELLINTRAFREQHO_Cnt > 0)
+            else if (CELLINTRAFREQHO_Cnt > 0)
             {
                 // Heads are compared only against the line just before this one, so merging works
                 // only when the two lines for a cell are adjacent in the dump.
@@ -1043,8 +1041,7 @@ namespace HWWirelessOptimizationTools
         /// <summary>
         /// Uses the same two-line merge as Get_CELLINTRAFREQHO, keyed on the text before ",
         /// INTERFREQREPORTMODE=". A first line fills columns 3 to 9, and an adjacent line with the
-        /// same head fills columns 10 to 16 of the same row. On the very first call both blocks run
-        /// on the same line.
+        /// same head fills columns 10 to 16 of the same row. The very first call only opens row 0.
         /// </summary>
         public void Get_CELLINTERFREQHONCOV(string LineText)
         {
@@ -1062,7 +1059,7 @@ namespace HWWirelessOptimizationTools
                 CELLINTERFREQHONCOV[CELLINTERFREQHONCOV_Cnt, 9] = JQ_String.StrBetween(LineText, ", THDFORLOADINTERHO=", ";");
                 CELLINTERFREQHONCOV_Cnt++;
             }
-            if (CELLINTERFREQHONCOV_Cnt > 0)
+            else if (CELLINTERFREQHONCOV_Cnt > 0)
             {
                 if (JQ_String.StrHead(templine[CELLINTERFREQHONCOV_Cnt - 1], ", INTERFREQREPORTMODE=") == JQ_String.StrHead(LineText, ", INTERFREQREPORTMODE="))
                 {
