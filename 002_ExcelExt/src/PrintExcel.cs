@@ -137,7 +137,7 @@ namespace ExcelExt
                             Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(sheetName);
                             mulu.Cells[mululine, 0].PutValue(mululine);//目录序号
                             mulu.Cells[mululine, 1].PutValue(sheetName);//目录名称
-                            mulu.Hyperlinks.Add(mululine, 1, 1, 1, sheetName + "!A1");
+                            mulu.Hyperlinks.Add(mululine, 1, 1, 1, "'" + sheetName + "'!A1");
                             mululine++;
 
                             sheet.Cells.ImportDataTable(GetPagedTable(dt, j + 1, 300000), true, 0, 0);
@@ -467,7 +467,7 @@ namespace ExcelExt
                             Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(sheetName);
                             mulu.Cells[mululine, 0].PutValue(mululine);//目录序号
                             mulu.Cells[mululine, 1].PutValue(sheetName);//目录名称
-                            mulu.Hyperlinks.Add(mululine, 1, 1, 1, sheetName + "!A1");
+                            mulu.Hyperlinks.Add(mululine, 1, 1, 1, "'" + sheetName + "'!A1");
 
                             // Substring(0, 2) throws for a table name shorter than two characters,
                             // which fails the whole export.
@@ -556,7 +556,7 @@ namespace ExcelExt
                             Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(sheetName);
                             mulu.Cells[mululine, 0].PutValue(mululine);//目录序号
                             mulu.Cells[mululine, 1].PutValue(sheetName);//目录名称
-                            mulu.Hyperlinks.Add(mululine, 1, 1, 1, sheetName + "!A1");
+                            mulu.Hyperlinks.Add(mululine, 1, 1, 1, "'" + sheetName + "'!A1");
                             mululine++;
                             sheet.Cells.ImportDataTable(GetPagedTable(dt, j + 1, 300000), true, 0, 0);
                             sheet.Hyperlinks.Add(0, 0, 1, 1, "目录!A1");//添加超链接
