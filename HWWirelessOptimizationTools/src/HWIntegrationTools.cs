@@ -22,8 +22,8 @@ namespace HWWirelessOptimizationTools
 {
     public class ADVANCED
     {
-        public static DataTable dt2;
-        public static DataTable dt3;
+        public static DataTable S333Table;
+        public static DataTable DistanceTable;
 
         public static void S333基站配置导入()
         {
@@ -32,15 +32,15 @@ namespace HWWirelessOptimizationTools
             {
                 return;
             }
-            ADVANCED.dt2 = ExcelExt.GetDate.ReadExcel(fileName, 0);
+            ADVANCED.S333Table = ExcelExt.GetDate.ReadExcel(fileName, 0);
             DataRow[] drArr;
             string str;
-            foreach (DataRow dataRow in ADVANCED.dt2.Rows)
+            foreach (DataRow dataRow in ADVANCED.S333Table.Rows)
             {//获取第一列相同的行，放置在数组中
                 // Every row re-selects all rows of its own site, so a site with n sectors does n
                 // selects of n rows each. Every row of a site gets the same string. Quotes are
                 // doubled so that a site name containing ' does not break the filter expression.
-                drArr = ADVANCED.dt2.Select("基站名称='" + dataRow[1].ToString().Replace("'", "''") + "'");
+                drArr = ADVANCED.S333Table.Select("基站名称='" + dataRow[1].ToString().Replace("'", "''") + "'");
                 //添加字符S
                 str = "S" + drArr[0][2].ToString();
                 for (int i = 1; i < drArr.Length; i++)
@@ -59,8 +59,8 @@ namespace HWWirelessOptimizationTools
             {
                 return;
             }
-            ADVANCED.dt3 = ExcelExt.GetDate.ReadExcel(fileName, 0);
-            foreach (DataRow dataRow in ADVANCED.dt3.Rows)
+            ADVANCED.DistanceTable = ExcelExt.GetDate.ReadExcel(fileName, 0);
+            foreach (DataRow dataRow in ADVANCED.DistanceTable.Rows)
             {
                 dataRow[6] = Math.Round(Distance(dataRow[1].ToString(), dataRow[2].ToString(), dataRow[4].ToString(), dataRow[5].ToString()), 2).ToString();
             }
@@ -150,68 +150,67 @@ namespace HWWirelessOptimizationTools
                     sqlite.Open();
                     for (int i = 0; i < _dataView.Rows.Count; i++)
                     {
-                        string val = _dataView.Rows[i].Cells[0].FormattedValue.ToString();
-                        string val2 = _dataView.Rows[i].Cells[1].FormattedValue.ToString();
-                        string val3 = _dataView.Rows[i].Cells[3].FormattedValue.ToString();
-                        string val4 = _dataView.Rows[i].Cells[4].FormattedValue.ToString();
+                        string rncId = _dataView.Rows[i].Cells[0].FormattedValue.ToString();
+                        string cellId = _dataView.Rows[i].Cells[1].FormattedValue.ToString();
+                        string neighbourRncId = _dataView.Rows[i].Cells[3].FormattedValue.ToString();
+                        string neighbourCellId = _dataView.Rows[i].Cells[4].FormattedValue.ToString();
                         // Rows with any blank key cell are skipped and keep whatever they showed
                         // before.
-                        if (val != "" && val2 != "" && val3 != "" && val4 != "")
+                        if (rncId != "" && cellId != "" && neighbourRncId != "" && neighbourCellId != "")
                         {
                             // Column 0-1 is the serving RNC and cell. Columns 3-4 are the
                             // neighbour RNC and cell. Both are looked up through the combined
                             // "RNC-CELL" key.
-                            string str = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
-                            string str2 = "select  [CELL NAME] from TDS where [RNCID-CELLID]=@id";
-                            string str3 = "select [UARFCN] from TDS where [RNCID-CELLID]=@id";
-                            string str4 = "select [CPI] from TDS where [RNCID-CELLID]=@id";
-                            string str5 = "select [LAC] from TDS where [RNCID-CELLID]=@id";
-                            SQLiteCommand sQLiteCommand = new SQLiteCommand(str, sqlite);
-                            SQLiteCommand sQLiteCommand2 = new SQLiteCommand(str2, sqlite);
-                            SQLiteCommand sQLiteCommand3 = new SQLiteCommand(str3, sqlite);
-                            SQLiteCommand sQLiteCommand4 = new SQLiteCommand(str4, sqlite);
-                            SQLiteCommand sQLiteCommand5 = new SQLiteCommand(str5, sqlite);
-                            sQLiteCommand.Parameters.AddWithValue("@id", val + "-" + val2);
-                            sQLiteCommand2.Parameters.AddWithValue("@id", val3 + "-" + val4);
-                            sQLiteCommand3.Parameters.AddWithValue("@id", val3 + "-" + val4);
-                            sQLiteCommand4.Parameters.AddWithValue("@id", val3 + "-" + val4);
-                            sQLiteCommand5.Parameters.AddWithValue("@id", val3 + "-" + val4);
-                            object obj = sQLiteCommand.ExecuteScalar();
-                            object obj2 = sQLiteCommand2.ExecuteScalar();
-                            object obj3 = sQLiteCommand3.ExecuteScalar();
-                            object obj4 = sQLiteCommand4.ExecuteScalar();
-                            object obj5 = sQLiteCommand5.ExecuteScalar();
-                            // value is the forward relation, neighbour added to the serving cell.
-                            // value2 is the reverse relation, serving added to the neighbour.
+                            string cellNameSql = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
+                            string neighbourNameSql = "select  [CELL NAME] from TDS where [RNCID-CELLID]=@id";
+                            string uarfcnSql = "select [UARFCN] from TDS where [RNCID-CELLID]=@id";
+                            string cpiSql = "select [CPI] from TDS where [RNCID-CELLID]=@id";
+                            string lacSql = "select [LAC] from TDS where [RNCID-CELLID]=@id";
+                            SQLiteCommand cellNameCommand = new SQLiteCommand(cellNameSql, sqlite);
+                            SQLiteCommand neighbourNameCommand = new SQLiteCommand(neighbourNameSql, sqlite);
+                            SQLiteCommand uarfcnCommand = new SQLiteCommand(uarfcnSql, sqlite);
+                            SQLiteCommand cpiCommand = new SQLiteCommand(cpiSql, sqlite);
+                            SQLiteCommand lacCommand = new SQLiteCommand(lacSql, sqlite);
+                            cellNameCommand.Parameters.AddWithValue("@id", rncId + "-" + cellId);
+                            neighbourNameCommand.Parameters.AddWithValue("@id", neighbourRncId + "-" + neighbourCellId);
+                            uarfcnCommand.Parameters.AddWithValue("@id", neighbourRncId + "-" + neighbourCellId);
+                            cpiCommand.Parameters.AddWithValue("@id", neighbourRncId + "-" + neighbourCellId);
+                            lacCommand.Parameters.AddWithValue("@id", neighbourRncId + "-" + neighbourCellId);
+                            object cellName = cellNameCommand.ExecuteScalar();
+                            object neighbourName = neighbourNameCommand.ExecuteScalar();
+                            object uarfcn = uarfcnCommand.ExecuteScalar();
+                            object cpi = cpiCommand.ExecuteScalar();
+                            object lac = lacCommand.ExecuteScalar();
+                            // addNeighbour is the forward relation, neighbour added to the serving cell.
+                            // addReverseNeighbour is the reverse relation, serving added to the neighbour.
                             // Baton handover is allowed only when both cells share an RNC.
-                            string value = "ADD TNCELL:CELLID=" + val2 + ",PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=" + val3 + ",NCELLID=" + val4 + ",CELLINDIVIDALOFFSET=0,READSFNIND=TRUE,QOFFSET1SN=0,BATONHOSUPPORT=" + ((val == val3) ? "ALL_SUPP" : "NOT_SUPP") + ",NCELLTYPE=FALSE,CONNQOFFSET1SN=10,TPENALTYHCSRESELECT=NOT_USED,TEMPOFFSET1=T03,HIGHRAILWAYNCELLTYPEARB=FALSE;";
-                            string value2 = "ADD TNCELL:CELLID=" + val4 + ",PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=" + val + ",NCELLID=" + val2 + ",CELLINDIVIDALOFFSET=0,READSFNIND=TRUE,QOFFSET1SN=0,BATONHOSUPPORT=" + ((val == val3) ? "ALL_SUPP" : "NOT_SUPP") + ",NCELLTYPE=FALSE,CONNQOFFSET1SN=10,TPENALTYHCSRESELECT=NOT_USED,TEMPOFFSET1=T03,HIGHRAILWAYNCELLTYPEARB=FALSE;";
+                            string addNeighbour = "ADD TNCELL:CELLID=" + cellId + ",PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=" + neighbourRncId + ",NCELLID=" + neighbourCellId + ",CELLINDIVIDALOFFSET=0,READSFNIND=TRUE,QOFFSET1SN=0,BATONHOSUPPORT=" + ((rncId == neighbourRncId) ? "ALL_SUPP" : "NOT_SUPP") + ",NCELLTYPE=FALSE,CONNQOFFSET1SN=10,TPENALTYHCSRESELECT=NOT_USED,TEMPOFFSET1=T03,HIGHRAILWAYNCELLTYPEARB=FALSE;";
+                            string addReverseNeighbour = "ADD TNCELL:CELLID=" + neighbourCellId + ",PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=" + rncId + ",NCELLID=" + cellId + ",CELLINDIVIDALOFFSET=0,READSFNIND=TRUE,QOFFSET1SN=0,BATONHOSUPPORT=" + ((rncId == neighbourRncId) ? "ALL_SUPP" : "NOT_SUPP") + ",NCELLTYPE=FALSE,CONNQOFFSET1SN=10,TPENALTYHCSRESELECT=NOT_USED,TEMPOFFSET1=T03,HIGHRAILWAYNCELLTYPEARB=FALSE;";
                             // External-cell definition for the neighbour. Any lookup that returns
                             // null is concatenated as an empty string.
-                            string value3 = string.Concat(new object[]
+                            string addExternalCell = string.Concat(new object[]
                         {
                             "ADD TNRNCCELL:PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=",
-                            val3,
+                            neighbourRncId,
                             ",CELLID=",
-                            val4,
+                            neighbourCellId,
                             ",CELLNAME=\"",
-                            obj2,
+                            neighbourName,
                             "\",UARFCN=",
-                            obj3,
+                            uarfcn,
                             ",PCCPCHTSTDIND=INACTIVE,PCCPCHSCTDIND=INACTIVE,MAXALLOWEDULTXPOWER=24,CELLPARAID=",
-                            obj4,
+                            cpi,
                             ",PCCPCHTXPOWER=300,QRXLEVMIN=-103,TSSWITCHPOINT=2_4,TIMESLOTSTATUS=TIMESLOT1-1&TIMESLOT2-1&TIMESLOT3-1&TIMESLOT4-1&TIMESLOT5-1&TIMESLOT6-1,LAC=",
-                            obj5,
+                            lac,
                             ",RAC=0,HSDPAALLOWED=ACTIVE,SUPPDPCMODECHGFLAG=FALSE,DPCHPRIOTXDIVERSITYMODE=NONE,HSPDSCHPRIOTXDIVERSITYMODE=NONE,OVERLAYMOBILITYFLAG=NOT_FORBIDDEN,CELLCAPCONTAINERFDD=0,HARQPREACAP=MODE0,CIO=0,VPACTFLG=SUPPORT,USEOFHCS=NOT_USED;"
                         });
-                            _dataView.Rows[i].Cells[2].Value = ((obj != null) ? obj.ToString() : "查询不到");
-                            _dataView.Rows[i].Cells[5].Value = ((obj2 != null) ? obj2.ToString() : "查询不到");
-                            _dataView.Rows[i].Cells[6].Value = value;
-                            _dataView.Rows[i].Cells[7].Value = value2;
+                            _dataView.Rows[i].Cells[2].Value = ((cellName != null) ? cellName.ToString() : "查询不到");
+                            _dataView.Rows[i].Cells[5].Value = ((neighbourName != null) ? neighbourName.ToString() : "查询不到");
+                            _dataView.Rows[i].Cells[6].Value = addNeighbour;
+                            _dataView.Rows[i].Cells[7].Value = addReverseNeighbour;
                             // When both cells are on the same RNC the neighbour is already known
                             // there, so no external-cell command is produced.
-                            string value4 = (val == val3) ? "无外部数据" : value3;
-                            _dataView.Rows[i].Cells[8].Value = value4;
+                            _dataView.Rows[i].Cells[8].Value = (rncId == neighbourRncId) ? "无外部数据" : addExternalCell;
                         }
                     }
                 }
@@ -233,58 +232,58 @@ namespace HWWirelessOptimizationTools
                     sqlite.Open();
                     for (int i = 0; i < _dataView.Rows.Count; i++)
                     {
-                        string val = _dataView.Rows[i].Cells[0].FormattedValue.ToString();
-                        string val2 = _dataView.Rows[i].Cells[1].FormattedValue.ToString();
-                        string val3 = _dataView.Rows[i].Cells[3].FormattedValue.ToString();
-                        string val4 = _dataView.Rows[i].Cells[4].FormattedValue.ToString();
-                        if (val != "" && val2 != "" && val3 != "" && val4 != "")
+                        string rncId = _dataView.Rows[i].Cells[0].FormattedValue.ToString();
+                        string cellId = _dataView.Rows[i].Cells[1].FormattedValue.ToString();
+                        string lac = _dataView.Rows[i].Cells[3].FormattedValue.ToString();
+                        string ci = _dataView.Rows[i].Cells[4].FormattedValue.ToString();
+                        if (rncId != "" && cellId != "" && lac != "" && ci != "")
                         {
-                            string str = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
-                            string str2 = "select [G-CELLNAME] from GSM where [LAC-CI]=@id";
-                            string str3 = "select [BCCH] from GSM where [LAC-CI]=@id";
-                            string str4 = "select [BSIC] from GSM where [LAC-CI]=@id";
-                            SQLiteCommand sQLiteCommand = new SQLiteCommand(str, sqlite);
-                            SQLiteCommand sQLiteCommand2 = new SQLiteCommand(str2, sqlite);
-                            SQLiteCommand sQLiteCommand3 = new SQLiteCommand(str3, sqlite);
-                            SQLiteCommand sQLiteCommand4 = new SQLiteCommand(str4, sqlite);
-                            sQLiteCommand.Parameters.AddWithValue("@id", val + "-" + val2);
-                            sQLiteCommand2.Parameters.AddWithValue("@id", val3 + "-" + val4);
-                            sQLiteCommand3.Parameters.AddWithValue("@id", val3 + "-" + val4);
-                            sQLiteCommand4.Parameters.AddWithValue("@id", val3 + "-" + val4);
-                            object obj = sQLiteCommand.ExecuteScalar();
-                            object obj2 = sQLiteCommand2.ExecuteScalar();
-                            object obj3 = sQLiteCommand3.ExecuteScalar();
-                            object obj4 = sQLiteCommand4.ExecuteScalar();
+                            string cellNameSql = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
+                            string neighbourNameSql = "select [G-CELLNAME] from GSM where [LAC-CI]=@id";
+                            string bcchSql = "select [BCCH] from GSM where [LAC-CI]=@id";
+                            string bsicSql = "select [BSIC] from GSM where [LAC-CI]=@id";
+                            SQLiteCommand cellNameCommand = new SQLiteCommand(cellNameSql, sqlite);
+                            SQLiteCommand neighbourNameCommand = new SQLiteCommand(neighbourNameSql, sqlite);
+                            SQLiteCommand bcchCommand = new SQLiteCommand(bcchSql, sqlite);
+                            SQLiteCommand bsicCommand = new SQLiteCommand(bsicSql, sqlite);
+                            cellNameCommand.Parameters.AddWithValue("@id", rncId + "-" + cellId);
+                            neighbourNameCommand.Parameters.AddWithValue("@id", lac + "-" + ci);
+                            bcchCommand.Parameters.AddWithValue("@id", lac + "-" + ci);
+                            bsicCommand.Parameters.AddWithValue("@id", lac + "-" + ci);
+                            object cellName = cellNameCommand.ExecuteScalar();
+                            object neighbourName = neighbourNameCommand.ExecuteScalar();
+                            object bcch = bcchCommand.ExecuteScalar();
+                            object bsicValue = bsicCommand.ExecuteScalar();
                             // NCC and BCC are the first and second characters of the BSIC. A
                             // neighbour missing from the GSM table, or a shorter BSIC, leaves them
                             // empty.
-                            string bsic = Convert.ToString(obj4);
-                            string text = bsic.Length > 0 ? bsic.Substring(0, 1) : "";
-                            string text2 = bsic.Length > 1 ? bsic.Substring(1, 1) : "";
+                            string bsic = Convert.ToString(bsicValue);
+                            string ncc = bsic.Length > 0 ? bsic.Substring(0, 1) : "";
+                            string bcc = bsic.Length > 1 ? bsic.Substring(1, 1) : "";
                             // Column 4 serves as both GSMCELLID and CI, and column 3 is the LAC.
-                            string value = "ADD TGSMNCELL: CELLID=" + val2 + ", GSMCELLID=" + val4 + ", CELLINDIVIDALOFFSET=0, TPENALTYHCSRESELECT=NOT_USED, TEMPOFFSET1=T03, NCELLTYPE=FALSE;";
-                            string value2 = string.Concat(new string[]
+                            string addNeighbour = "ADD TGSMNCELL: CELLID=" + cellId + ", GSMCELLID=" + ci + ", CELLINDIVIDALOFFSET=0, TPENALTYHCSRESELECT=NOT_USED, TEMPOFFSET1=T03, NCELLTYPE=FALSE;";
+                            string addGsmCell = string.Concat(new string[]
                         {
                             "ADD TGSMCELL:GSMCELLID=",
-                            val4,
+                            ci,
                             ",GSMCELLNAME=",
-                            Convert.ToString(obj2),
+                            Convert.ToString(neighbourName),
                             ",CI=",
-                            val4,
+                            ci,
                             ",PLMNMCC=\"460\",PLMNMNC=\"00\",LAC=",
-                            val3,
+                            lac,
                             ",NCC=",
-                            text,
+                            ncc,
                             ",BCC=",
-                            text2,
+                            bcc,
                             ",RAC=0,RACC=1,BANDINDICATOR=DCS_1800_BAND_USED,BCCHARFCN=",
-                            Convert.ToString(obj3),
+                            Convert.ToString(bcch),
                             ",GSMCELLTYPEIND=GPRS,NCMODE=NC_MODE_I,SUPPRIMFLAG=NOTSUPPORT,SUPPPSHOFLAG=NOTSUPPORT,USEOFHCS=NOT_USED,BSCID=1;"
                         });
-                            _dataView.Rows[i].Cells[2].Value = ((obj != null) ? obj.ToString() : "查询不到");
-                            _dataView.Rows[i].Cells[5].Value = ((obj2 != null) ? obj2.ToString() : "查询不到");
-                            _dataView.Rows[i].Cells[6].Value = value;
-                            _dataView.Rows[i].Cells[7].Value = value2;
+                            _dataView.Rows[i].Cells[2].Value = ((cellName != null) ? cellName.ToString() : "查询不到");
+                            _dataView.Rows[i].Cells[5].Value = ((neighbourName != null) ? neighbourName.ToString() : "查询不到");
+                            _dataView.Rows[i].Cells[6].Value = addNeighbour;
+                            _dataView.Rows[i].Cells[7].Value = addGsmCell;
                         }
                     }
                 }
@@ -304,28 +303,28 @@ namespace HWWirelessOptimizationTools
                     sqlite.Open();
                     for (int i = 0; i < _dataView.Rows.Count; i++)
                     {
-                        string val = _dataView.Rows[i].Cells[0].FormattedValue.ToString();
-                        string val2 = _dataView.Rows[i].Cells[1].FormattedValue.ToString();
-                        string val3 = _dataView.Rows[i].Cells[3].FormattedValue.ToString();
-                        string val4 = _dataView.Rows[i].Cells[4].FormattedValue.ToString();
-                        if (val != "" && val2 != "" && val3 != "" && val4 != "")
+                        string rncId = _dataView.Rows[i].Cells[0].FormattedValue.ToString();
+                        string cellId = _dataView.Rows[i].Cells[1].FormattedValue.ToString();
+                        string neighbourRncId = _dataView.Rows[i].Cells[3].FormattedValue.ToString();
+                        string neighbourCellId = _dataView.Rows[i].Cells[4].FormattedValue.ToString();
+                        if (rncId != "" && cellId != "" && neighbourRncId != "" && neighbourCellId != "")
                         {
-                            string str = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
-                            string str2 = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
-                            string value = "RMV TNCELL:CELLID=" + val2 + ",PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=" + val3 + ",NCELLID=" + val4 + ";";
-                            string value2 = "RMV TNCELL:CELLID=" + val4 + ",PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=" + val + ",NCELLID=" + val2 + ";";
-                            SQLiteCommand sQLiteCommand = new SQLiteCommand(str, sqlite);
-                            SQLiteCommand sQLiteCommand2 = new SQLiteCommand(str2, sqlite);
-                            sQLiteCommand.Parameters.AddWithValue("@id", val + "-" + val2);
-                            sQLiteCommand2.Parameters.AddWithValue("@id", val3 + "-" + val4);
-                            object obj = sQLiteCommand.ExecuteScalar();
-                            object obj2 = sQLiteCommand2.ExecuteScalar();
-                            _dataView.Rows[i].Cells[2].Value = ((obj != null) ? obj.ToString() : "查询不到");
-                            _dataView.Rows[i].Cells[5].Value = ((obj2 != null) ? obj2.ToString() : "查询不到");
-                            _dataView.Rows[i].Cells[6].Value = value;
-                            _dataView.Rows[i].Cells[7].Value = value2;
+                            string cellNameSql = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
+                            string neighbourNameSql = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
+                            string removeNeighbour = "RMV TNCELL:CELLID=" + cellId + ",PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=" + neighbourRncId + ",NCELLID=" + neighbourCellId + ";";
+                            string removeReverseNeighbour = "RMV TNCELL:CELLID=" + neighbourCellId + ",PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=" + rncId + ",NCELLID=" + cellId + ";";
+                            SQLiteCommand cellNameCommand = new SQLiteCommand(cellNameSql, sqlite);
+                            SQLiteCommand neighbourNameCommand = new SQLiteCommand(neighbourNameSql, sqlite);
+                            cellNameCommand.Parameters.AddWithValue("@id", rncId + "-" + cellId);
+                            neighbourNameCommand.Parameters.AddWithValue("@id", neighbourRncId + "-" + neighbourCellId);
+                            object cellName = cellNameCommand.ExecuteScalar();
+                            object neighbourName = neighbourNameCommand.ExecuteScalar();
+                            _dataView.Rows[i].Cells[2].Value = ((cellName != null) ? cellName.ToString() : "查询不到");
+                            _dataView.Rows[i].Cells[5].Value = ((neighbourName != null) ? neighbourName.ToString() : "查询不到");
+                            _dataView.Rows[i].Cells[6].Value = removeNeighbour;
+                            _dataView.Rows[i].Cells[7].Value = removeReverseNeighbour;
                             // Deletion makes no external-cell command, so the column is blanked to
-                            // clear any earlier value.
+                            // clear any earlier removeNeighbour.
                             _dataView.Rows[i].Cells[8].Value = "";
                         }
                     }
@@ -346,24 +345,24 @@ namespace HWWirelessOptimizationTools
                     sqlite.Open();
                     for (int i = 0; i < _dataView.Rows.Count; i++)
                     {
-                        string val = _dataView.Rows[i].Cells[0].FormattedValue.ToString();
-                        string val2 = _dataView.Rows[i].Cells[1].FormattedValue.ToString();
-                        string val3 = _dataView.Rows[i].Cells[3].FormattedValue.ToString();
-                        string val4 = _dataView.Rows[i].Cells[4].FormattedValue.ToString();
-                        if (val != "" && val2 != "" && val3 != "" && val4 != "")
+                        string rncId = _dataView.Rows[i].Cells[0].FormattedValue.ToString();
+                        string cellId = _dataView.Rows[i].Cells[1].FormattedValue.ToString();
+                        string lac = _dataView.Rows[i].Cells[3].FormattedValue.ToString();
+                        string ci = _dataView.Rows[i].Cells[4].FormattedValue.ToString();
+                        if (rncId != "" && cellId != "" && lac != "" && ci != "")
                         {
-                            string str = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
-                            string str2 = "select [G-CELLNAME] from GSM where [LAC-CI]=@id";
-                            SQLiteCommand sQLiteCommand = new SQLiteCommand(str, sqlite);
-                            SQLiteCommand sQLiteCommand2 = new SQLiteCommand(str2, sqlite);
-                            sQLiteCommand.Parameters.AddWithValue("@id", val + "-" + val2);
-                            sQLiteCommand2.Parameters.AddWithValue("@id", val3 + "-" + val4);
-                            object obj = sQLiteCommand.ExecuteScalar();
-                            object obj2 = sQLiteCommand2.ExecuteScalar();
-                            string value = "RMV TGSMNCELL:CELLID=" + val2 + ",GSMCELLID=" + val4 + ";";
-                            _dataView.Rows[i].Cells[2].Value = ((obj != null) ? obj.ToString() : "查询不到");
-                            _dataView.Rows[i].Cells[5].Value = ((obj2 != null) ? obj2.ToString() : "查询不到");
-                            _dataView.Rows[i].Cells[6].Value = value;
+                            string cellNameSql = "select [CELL NAME] from TDS where [RNCID-CELLID]=@id";
+                            string neighbourNameSql = "select [G-CELLNAME] from GSM where [LAC-CI]=@id";
+                            SQLiteCommand cellNameCommand = new SQLiteCommand(cellNameSql, sqlite);
+                            SQLiteCommand neighbourNameCommand = new SQLiteCommand(neighbourNameSql, sqlite);
+                            cellNameCommand.Parameters.AddWithValue("@id", rncId + "-" + cellId);
+                            neighbourNameCommand.Parameters.AddWithValue("@id", lac + "-" + ci);
+                            object cellName = cellNameCommand.ExecuteScalar();
+                            object neighbourName = neighbourNameCommand.ExecuteScalar();
+                            string removeNeighbour = "RMV TGSMNCELL:CELLID=" + cellId + ",GSMCELLID=" + ci + ";";
+                            _dataView.Rows[i].Cells[2].Value = ((cellName != null) ? cellName.ToString() : "查询不到");
+                            _dataView.Rows[i].Cells[5].Value = ((neighbourName != null) ? neighbourName.ToString() : "查询不到");
+                            _dataView.Rows[i].Cells[6].Value = removeNeighbour;
                             _dataView.Rows[i].Cells[7].Value = "";
                         }
                     }
@@ -383,34 +382,32 @@ namespace HWWirelessOptimizationTools
             // the straight-line chord between the two points in metres, not the surface arc. The
             // difference is negligible at neighbour-cell spacing. Example: (116.0, 39.0) to
             // (116.01, 39.0) gives about 866 m.
-            double num = 6378137.0;
-            double num2 = 0.00669438;
-            double num3 = 15.0;
+            double semiMajorAxis = 6378137.0;
+            double eccentricitySquared = 0.00669438;
+            double height = 15.0;
             // Degrees-to-radians factor, pi/180.
-            double num4 = 0.01745329252;
+            double degreesToRadians = 0.01745329252;
             // Longitude and latitude are taken as absolute values, so west and south inputs land
             // in the east and north quadrant. Pairs that straddle the equator or the prime
             // meridian therefore come out wrong, while pairs that share a hemisphere are
             // unaffected.
-            double num5 = Math.Abs(Convert.ToDouble(lon1)) * num4;
-            double num6 = Math.Abs(Convert.ToDouble(lat1)) * num4;
+            double lonRad1 = Math.Abs(Convert.ToDouble(lon1)) * degreesToRadians;
+            double latRad1 = Math.Abs(Convert.ToDouble(lat1)) * degreesToRadians;
             // Prime-vertical radius of curvature at this latitude. It grows from the 6378137 m
             // equatorial value toward the poles.
-            double num7 = num / Math.Sqrt(1.0 - num2 * Math.Sin(num6) * Math.Sin(num6));
-            double num8 = (num7 + num3) * Math.Cos(num6) * Math.Cos(num5);
-            double num9 = (num7 + num3) * Math.Cos(num6) * Math.Sin(num5);
+            double radius1 = semiMajorAxis / Math.Sqrt(1.0 - eccentricitySquared * Math.Sin(latRad1) * Math.Sin(latRad1));
+            double x1 = (radius1 + height) * Math.Cos(latRad1) * Math.Cos(lonRad1);
+            double y1 = (radius1 + height) * Math.Cos(latRad1) * Math.Sin(lonRad1);
             // The Z term uses N(1-e²) instead of N, which accounts for the ellipsoid's flattening.
-            double num10 = (num7 * (1.0 - num2) + num3) * Math.Sin(num6);
-            double num11 = Math.Abs(Convert.ToDouble(lon2)) * num4;
-            double num12 = Math.Abs(Convert.ToDouble(lat2)) * num4;
-            double num13 = num / Math.Sqrt(1.0 - num2 * Math.Sin(num12) * Math.Sin(num12));
-            double num14 = (num13 + num3) * Math.Cos(num12) * Math.Cos(num11);
-            double num15 = (num13 + num3) * Math.Cos(num12) * Math.Sin(num11);
-            double num16 = (num13 * (1.0 - num2) + num3) * Math.Sin(num12);
-            // Squared Euclidean distance between the two XYZ points.
-            double num17 = (num14 - num8) * (num14 - num8) + (num15 - num9) * (num15 - num9) + (num16 - num10) * (num16 - num10);
-            num17 = Math.Sqrt(num17);
-            return num17;
+            double z1 = (radius1 * (1.0 - eccentricitySquared) + height) * Math.Sin(latRad1);
+            double lonRad2 = Math.Abs(Convert.ToDouble(lon2)) * degreesToRadians;
+            double latRad2 = Math.Abs(Convert.ToDouble(lat2)) * degreesToRadians;
+            double radius2 = semiMajorAxis / Math.Sqrt(1.0 - eccentricitySquared * Math.Sin(latRad2) * Math.Sin(latRad2));
+            double x2 = (radius2 + height) * Math.Cos(latRad2) * Math.Cos(lonRad2);
+            double y2 = (radius2 + height) * Math.Cos(latRad2) * Math.Sin(lonRad2);
+            double z2 = (radius2 * (1.0 - eccentricitySquared) + height) * Math.Sin(latRad2);
+            // Euclidean distance between the two XYZ points.
+            return Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1) + (z2 - z1) * (z2 - z1));
         }
 
     }

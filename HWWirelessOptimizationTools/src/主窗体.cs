@@ -86,9 +86,9 @@ namespace HWWirelessOptimizationTools
 
         private void S333配置_Click(object sender, EventArgs e)
         {
-            ADVANCED.dt2 = null;
+            ADVANCED.S333Table = null;
             ADVANCED.S333基站配置导入();
-            this.显示结果(ADVANCED.dt2);
+            this.显示结果(ADVANCED.S333Table);
         }
 
         private void 经纬度模板_Click(object sender, EventArgs e)
@@ -98,9 +98,9 @@ namespace HWWirelessOptimizationTools
 
         private void 经纬度计算_Click(object sender, EventArgs e)
         {
-            ADVANCED.dt3 = null;
+            ADVANCED.DistanceTable = null;
             ADVANCED.经纬度距离计算多站模板导入();
-            this.显示结果(ADVANCED.dt3);
+            this.显示结果(ADVANCED.DistanceTable);
         }
 
         private void 外部数据核查模板_Click(object sender, EventArgs e)
