@@ -31,9 +31,9 @@ namespace HtLaunch
 
 		private static DataTable UpdataServe = null;
 
-		private static int count;
+		private static int fileCount;
 
-		private static int num;
+		private static int fileIndex;
 
 		private static string fileName;
 
@@ -43,7 +43,7 @@ namespace HtLaunch
 
 		private static string strACK;
 
-		private int Num = 99;
+		private int serverNumber = 99;
 		private ArrayList VCList;
 
 
@@ -336,7 +336,7 @@ namespace HtLaunch
 								if (time > prr.RoundtripTime)
 								{
 									time = (int)prr.RoundtripTime;
-									Num = i + 1;
+									serverNumber = i + 1;
 								}
 							}
 						}
@@ -344,7 +344,7 @@ namespace HtLaunch
 						{
 						}
 					}
-					return ds.Tables[Num - 1];
+					return ds.Tables[serverNumber - 1];
 				}
 				else
 				{
@@ -357,7 +357,7 @@ namespace HtLaunch
 							string ip = ds.Tables[i].Rows[0][0].ToString();//取得本服务器地址
 							Dns.GetHostEntry(ip);
 							Thread.Sleep(200);
-							Num = i;
+							serverNumber = i;
 							return ds.Tables[i];
 						}
 						catch
@@ -368,13 +368,13 @@ namespace HtLaunch
 			}
 			catch
 			{
-				Num = 0;
+				serverNumber = 0;
 				foreach (DataTable i in ds.Tables)
 				{
 					try
 					{
-						Num++;
-						label1.Text = string.Format("检查更新服务器[{0}]....", Num);
+						serverNumber++;
+						label1.Text = string.Format("检查更新服务器[{0}]....", serverNumber);
 						Application.DoEvents();
 						string ip = i.Rows[0][0].ToString();//取得本服务器地址
 						Dns.GetHostEntry(ip);
@@ -585,45 +585,45 @@ namespace HtLaunch
 		/// <summary>
 		/// 文件下载中
 		/// </summary>
-		/// <param name="wcsender"></param>
-		/// <param name="ex"></param>
-		private void downWebClient_DownloadProgressChanged(object wcsender, DownloadProgressChangedEventArgs ex)
+		/// <param name="sender"></param>
+		/// <param name="e"></param>
+		private void downWebClient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
 		{
-			if (ex.UserState != null)
+			if (e.UserState != null)
 			{
 				label1.Text = string.Format(CultureInfo.InvariantCulture, "正在获取更新文件....");
-				progressBar1.Value = ex.ProgressPercentage;
+				progressBar1.Value = e.ProgressPercentage;
 			}
 		}
 		/// <summary>
 		/// 文件下载完成
 		/// </summary>
-		/// <param name="wcsender"></param>
-		/// <param name="ex"></param>
-		private void downWebClient_DownloadFileCompleted(object wcsender, AsyncCompletedEventArgs ex)
+		/// <param name="sender"></param>
+		/// <param name="e"></param>
+		private void downWebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
 		{
 			Application.DoEvents();
 			if (VCState == false)
 			{
-				if (ex.Error != null)
+				if (e.Error != null)
 				{
-					MeBox(ex.Error.Message);
+					MeBox(e.Error.Message);
 					star();
 					return;
 				}
 			}
 			else
 			{
-				if (ex.Error != null)
+				if (e.Error != null)
 				{
-					MeBox(ex.Error.Message);
+					MeBox(e.Error.Message);
 					star();
 					return;
 				}
 			}
-			if (Main.count > Main.num)
+			if (Main.fileCount > Main.fileIndex)
 			{
-				this.DownloadFile(Main.num);
+				this.DownloadFile(Main.fileIndex);
 				return;
 			}
 			this.UpdaterClose();
@@ -724,8 +724,8 @@ namespace HtLaunch
 			UpdataDT = this.UpdateList();
 			if (UpdataDT != null)
 			{
-				Main.num = 0;
-				Main.count = UpdataDT.Rows.Count;
+				Main.fileIndex = 0;
+				Main.fileCount = UpdataDT.Rows.Count;
 				this.DownloadFile(0);
 				return;
 			}
@@ -751,17 +751,17 @@ namespace HtLaunch
 		/// <summary>
 		/// 下载文件准备
 		/// </summary>
-		/// <param name="arry"></param>
-		private void DownloadFile(int arry)
+		/// <param name="row"></param>
+		private void DownloadFile(int row)
 		{
 			try
 			{
 				this.downWebClient = new Main.CNNWebClient();
-				Main.fileName = Main.UpdataDT.Rows[arry][2].ToString();//所下载的文件
-				Main.num++;
+				Main.fileName = Main.UpdataDT.Rows[row][2].ToString();//所下载的文件
+				Main.fileIndex++;
 				this.label1.Text = string.Format(CultureInfo.InvariantCulture, "正在获取更新文件....");
 				this.progressBar1.Value = 0;
-				this.downWebClient.DownloadFileAsyncWithTimeout(new Uri(Main.UpdataDT.Rows[arry][1].ToString()), GetPathInside(Main.AutoUpdate, Main.fileName.Replace("txt", "config")));//下载该文件并重新改为.config文件
+				this.downWebClient.DownloadFileAsyncWithTimeout(new Uri(Main.UpdataDT.Rows[row][1].ToString()), GetPathInside(Main.AutoUpdate, Main.fileName.Replace("txt", "config")));//下载该文件并重新改为.config文件
 				this.downWebClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(this.downWebClient_DownloadProgressChanged);
 				this.downWebClient.DownloadFileCompleted += new AsyncCompletedEventHandler(this.downWebClient_DownloadFileCompleted);
 			}
