@@ -9,15 +9,15 @@ namespace ConsoleApplication1
         {
             int f = 0;
             Console.Title = "更新服务器检查";
-            string[] ip;
-            string[] ip2 = {
+            string[] foreignServers;
+            string[] domesticServers = {
                 "cdn.updatecheck.example"
                 , "serve1.updatecheck.example"
                 , "serve.updatecheck.example"
                 , "serve2.updatecheck.example"
                 , "serve3.updatecheck.example"
             };
-            ip = new string[0];
+            foreignServers = new string[0];
             Console.WriteLine("开始执行服务器状态检查...");
             // One Ping instance is reused for every check, and the checks run one after another.
             Ping p = new Ping();
@@ -42,16 +42,16 @@ namespace ConsoleApplication1
             }
             Console.WriteLine("开始执行检查国内服务器状态");
             Console.WriteLine("=================开始执行检查国内服务器状态=================");
-            for (int i = 0; i < ip2.Length; i++)
+            for (int i = 0; i < domesticServers.Length; i++)
             {
                 // Each update server gets a 1000 ms timeout; the forum ping above uses the default
                 // overload, which waits longer.
-                PingReply repy = null;
-                try { repy = p.Send(ip2[i], 1000); } catch { }
-                if (repy != null && repy.Status == IPStatus.Success)
+                PingReply reply = null;
+                try { reply = p.Send(domesticServers[i], 1000); } catch { }
+                if (reply != null && reply.Status == IPStatus.Success)
                 {
                     // Servers are numbered from 1 in the output, by their position in the list.
-                    Console.WriteLine("国内更新服务器【{0}】，运行正常！时延:{1}ms", i + 1, repy.RoundtripTime);
+                    Console.WriteLine("国内更新服务器【{0}】，运行正常！时延:{1}ms", i + 1, reply.RoundtripTime);
                 }
                 else
                 {
@@ -59,7 +59,7 @@ namespace ConsoleApplication1
                     // reachable, but no latency is shown because there is no round-trip time.
                     try
                     {
-                        System.Net.Dns.GetHostEntry(ip2[i]);
+                        System.Net.Dns.GetHostEntry(domesticServers[i]);
                         Console.WriteLine("国内更新服务器【{0}】，运行正常！", i + 1);
                         // This counts servers reported reachable only through the DNS lookup. A
                         // direct ping success in this loop does not add to it.
@@ -74,24 +74,24 @@ namespace ConsoleApplication1
             Console.WriteLine("=================开始执行检查国外服务器状态=================");
             // The foreign list is always empty here, so only the zero-count message prints and the
             // loop below never runs.
-            if (ip.Length == 0)
+            if (foreignServers.Length == 0)
             {
                 Console.WriteLine("国外更新服务器数量为零！");
             }
-            for (int i = 0; i < ip.Length; i++)
+            for (int i = 0; i < foreignServers.Length; i++)
             {
-                PingReply repy = null;
-                try { repy = p.Send(ip[i], 1000); } catch { }
-                if (repy != null && repy.Status == IPStatus.Success)
+                PingReply reply = null;
+                try { reply = p.Send(foreignServers[i], 1000); } catch { }
+                if (reply != null && reply.Status == IPStatus.Success)
                 {
-                    Console.WriteLine("国外更新服务器【{0}】，运行正常！时延:{1}ms", i + 1, repy.RoundtripTime);
+                    Console.WriteLine("国外更新服务器【{0}】，运行正常！时延:{1}ms", i + 1, reply.RoundtripTime);
                     f++;
                 }
                 else
                 {
                     try
                     {
-                        System.Net.Dns.GetHostEntry(ip[i]);
+                        System.Net.Dns.GetHostEntry(foreignServers[i]);
                         Console.WriteLine("国外更新服务器【{0}】，运行正常！", i + 1);
                         f++;
                     }
