@@ -24,7 +24,7 @@ namespace HWWirelessOptimizationTools
 
 		private ArrayList filelist = new ArrayList();
 
-		private ArrayList temp = new ArrayList();
+		private ArrayList tableNames = new ArrayList();
 
 		private string path;
 
@@ -61,13 +61,13 @@ namespace HWWirelessOptimizationTools
 		private Button button5;
 
 		/// <summary>
-		/// ss is the database path handed to SQLite. With the control box hidden, the form closes
+		/// dbPath is the database path handed to SQLite. With the control box hidden, the form closes
 		/// only through 取消 or after a successful Excel export.
 		/// </summary>
-		public XML(string ss)
+		public XML(string dbPath)
 		{
 			this.ShowInTaskbar = false;
-			this.path = ss;
+			this.path = dbPath;
 			this.InitializeComponent();
 			base.ControlBox = false;
 		}
@@ -125,7 +125,7 @@ namespace HWWirelessOptimizationTools
 				// Rebinding the list rebuilds its items and drops every check, so a loaded
 				// template replaces the current selection rather than adding to it.
 				this.checkedListBox1.DataSource = null;
-				this.checkedListBox1.DataSource = this.temp;
+				this.checkedListBox1.DataSource = this.tableNames;
 				for (int i = 0; i < arr.Count; i++)
 				{
 					for (int j = 0; j < this.checkedListBox1.Items.Count; j++)
@@ -156,31 +156,31 @@ namespace HWWirelessOptimizationTools
 
 		private void button4_Click(object sender, EventArgs e)
 		{
-			string str = string.Concat(Application.StartupPath, "\\LTE常用导出.csv");
-			if (!File.Exists(str))
+			string favouritesPath = string.Concat(Application.StartupPath, "\\LTE常用导出.csv");
+			if (!File.Exists(favouritesPath))
 			{
-				OpenMessage.ErrorMessags(string.Concat("未能找到文件", str));
+				OpenMessage.ErrorMessags(string.Concat("未能找到文件", favouritesPath));
 				return;
 			}
 			this.listBox1.Items.Clear();
-			this.getlist(ExcelExt.GetDate.GetCvsList(str));
+			this.getlist(ExcelExt.GetDate.GetCvsList(favouritesPath));
 		}
 
 		private void button5_Click(object sender, EventArgs e)
 		{
 			// The favourite file is deleted first, so saving always replaces it with the current
 			// right-hand list.
-			string str = string.Concat(Application.StartupPath, "\\LTE常用导出.csv");
-			if (File.Exists(str))
+			string favouritesPath = string.Concat(Application.StartupPath, "\\LTE常用导出.csv");
+			if (File.Exists(favouritesPath))
 			{
-				File.Delete(str);
+				File.Delete(favouritesPath);
 			}
 			ArrayList arrays = new ArrayList();
 			foreach (string item in this.listBox1.Items)
 			{
 				arrays.Add(item);
 			}
-			if (ExcelExt.PrintTemplates.ImportToCsv(str, arrays))
+			if (ExcelExt.PrintTemplates.ImportToCsv(favouritesPath, arrays))
 			{
 				OpenMessage.Messags("保存成功！");
 				return;
@@ -191,14 +191,13 @@ namespace HWWirelessOptimizationTools
 		private void XML_Load(object sender, EventArgs e)
 		{
 			this.checkedListBox1.Items.Clear();
-			new DirectoryInfo(this.path);
 			// The table names read from the database also feed the search box's autocomplete. With
 			// no tables, both stay empty.
-			this.temp = SQLite.SqlArray(this.path) ?? new ArrayList();
-			if (this.temp.Count > 0)
+			this.tableNames = SQLite.SqlArray(this.path) ?? new ArrayList();
+			if (this.tableNames.Count > 0)
 			{
-				this.checkedListBox1.DataSource = this.temp;
-				this.textBox1.AutoCompleteCustomSource.AddRange((string[])this.temp.ToArray(typeof(string)));
+				this.checkedListBox1.DataSource = this.tableNames;
+				this.textBox1.AutoCompleteCustomSource.AddRange((string[])this.tableNames.ToArray(typeof(string)));
 			}
 		}
 
@@ -289,7 +288,7 @@ namespace HWWirelessOptimizationTools
 				OpenMessage.ErrorMessags("请选择导出数据类型！");
 				return;
 			}
-			ArrayList arrays = new ArrayList();
+			ArrayList unreadTables = new ArrayList();
 			int phisicalMemory = ComputerInfo.CreateComputer().GetPhisicalMemory();
 			// The memory check only warns and never stops the export. It applies to Excel alone,
 			// where the whole workbook is built in memory before saving.
@@ -299,14 +298,14 @@ namespace HWWirelessOptimizationTools
 			}
 			// ParameterName.xls must sit beside the executable, and its LTE_参数名称 sheet must have
 			// rows. Otherwise the export stops before any folder or file is chosen.
-			string str = string.Concat(Application.StartupPath, "\\ParameterName.xls");
-			if (!File.Exists(str))
+			string parameterNamePath = string.Concat(Application.StartupPath, "\\ParameterName.xls");
+			if (!File.Exists(parameterNamePath))
 			{
 				OpenMessage.ErrorMessags("ParameterName.xls文件丢失，导致无法进行中英文转换，请联系作者");
 				return;
 			}
-			DataTable dataTable = ExcelExt.GetDate.ReadExcel(str, "LTE_参数名称");
-			if (dataTable == null || dataTable.Rows.Count == 0)
+			DataTable parameterNames = ExcelExt.GetDate.ReadExcel(parameterNamePath, "LTE_参数名称");
+			if (parameterNames == null || parameterNames.Rows.Count == 0)
 			{
 				OpenMessage.ErrorMessags("ParameterName.xls文件内容缺失，请联系作者");
 				return;
@@ -320,53 +319,53 @@ namespace HWWirelessOptimizationTools
 				}
 				foreach (string item in this.listBox1.Items)
 				{
-					DataTable dataTable1 = SQLite.SqlTab(this.path, item, false, out this.Eption);
-					if (dataTable1 == null)
+					DataTable table = SQLite.SqlTab(this.path, item, false, out this.Eption);
+					if (table == null)
 					{
-						arrays.Add(string.Concat("[", item, "]"));
+						unreadTables.Add(string.Concat("[", item, "]"));
 					}
 					else
 					{
-						DataRow dataRow = dataTable1.NewRow();
-						foreach (DataColumn column in dataTable1.Columns)
+						DataRow namesRow = table.NewRow();
+						foreach (DataColumn column in table.Columns)
 						{
 							// Single quotes in the table and column names are doubled so that a
 							// name containing an apostrophe still forms a valid Select filter.
 							// Column 4 of the first matching row holds the Chinese name. Columns
 							// with no match stay empty in the names row.
-							DataRow[] dataRowArray = dataTable.Select(string.Concat(new string[] { "MML命令='", item.Replace("'", "''"), "' AND 参数名称='", column.ColumnName.Replace("'", "''"), "'" }));
-							if (dataRowArray.Length > 0)
+							DataRow[] matches = parameterNames.Select(string.Concat(new string[] { "MML命令='", item.Replace("'", "''"), "' AND 参数名称='", column.ColumnName.Replace("'", "''"), "'" }));
+							if (matches.Length > 0)
 							{
-								dataRow[column.ColumnName] = dataRowArray[0][4].ToString();
+								namesRow[column.ColumnName] = matches[0][4].ToString();
 							}
 						}
 						// The names row goes in at index 0 so it sits directly under the header
 						// row.
-						dataTable1.Rows.InsertAt(dataRow, 0);
-						if (!ExcelExt.PrintExcel.ImportToCsv(dataTable1, string.Concat(new string[] { fileNamePath, "\\", item, ".csv" }), out this.Eption))
+						table.Rows.InsertAt(namesRow, 0);
+						if (!ExcelExt.PrintExcel.ImportToCsv(table, string.Concat(new string[] { fileNamePath, "\\", item, ".csv" }), out this.Eption))
 						{
-							arrays.Add(string.Concat("[", item, "]"));
+							unreadTables.Add(string.Concat("[", item, "]"));
 						}
-						dataTable1.Clear();
+						table.Clear();
 					}
 				}
-				string str1 = string.Empty;
+				string message = string.Empty;
 				// The export counts as a total failure only when every selected table failed. Only
 				// the last error text survives, because each SqlTab call overwrites Eption.
-				if (arrays.Count == this.listBox1.Items.Count)
+				if (unreadTables.Count == this.listBox1.Items.Count)
 				{
-					str1 = string.Format(string.Concat("文件保存失败！错误原因：", this.Eption), new object[0]);
-					OpenMessage.ErrorMessags(str1);
+					message = string.Format(string.Concat("文件保存失败！错误原因：", this.Eption), new object[0]);
+					OpenMessage.ErrorMessags(message);
 				}
-				else if (arrays.Count <= 0)
+				else if (unreadTables.Count <= 0)
 				{
-					str1 = string.Format("文件保存成功！\r\n路径：{0}", fileNamePath);
-					OpenMessage.NormalMessags(str1, fileNamePath, true);
+					message = string.Format("文件保存成功！\r\n路径：{0}", fileNamePath);
+					OpenMessage.NormalMessags(message, fileNamePath, true);
 				}
 				else
 				{
-					str1 = string.Format("文件保存成功！以下内容未能导出：\r\n{0}\r\n路径：{1}", string.Join(",", (string[])arrays.ToArray(typeof(string))), fileNamePath);
-					OpenMessage.NormalMessags(str1, fileNamePath, true);
+					message = string.Format("文件保存成功！以下内容未能导出：\r\n{0}\r\n路径：{1}", string.Join(",", (string[])unreadTables.ToArray(typeof(string))), fileNamePath);
+					OpenMessage.NormalMessags(message, fileNamePath, true);
 				}
 			}
 			else if (this.radioButton2.Checked)
@@ -376,84 +375,81 @@ namespace HWWirelessOptimizationTools
 				{
 					return;
 				}
-				ArrayList arrays1 = new ArrayList();
+				ArrayList tooLargeTables = new ArrayList();
 				Aspose.Cells.Workbook workbook = new Aspose.Cells.Workbook();
 				workbook.Worksheets.Clear();
-				foreach (string item1 in this.listBox1.Items)
+				foreach (string item in this.listBox1.Items)
 				{
-					DataTable dataTable2 = SQLite.SqlTab(this.path, item1, false, out this.Eption);
-					if (dataTable2 == null)
+					DataTable table = SQLite.SqlTab(this.path, item, false, out this.Eption);
+					if (table == null)
 					{
-						arrays.Add(string.Concat("[", item1, "]"));
+						unreadTables.Add(string.Concat("[", item, "]"));
 					}
 					else
 					{
-						DataRow newRow = dataTable2.NewRow();
-						foreach (DataColumn dataColumn in dataTable2.Columns)
+						DataRow namesRow = table.NewRow();
+						foreach (DataColumn column in table.Columns)
 						{
-							DataRow[] dataRowArray1 = dataTable.Select(string.Concat(new string[] { "MML命令='", item1.Replace("'", "''"), "' AND 参数名称='", dataColumn.ColumnName.Replace("'", "''"), "'" }));
-							if (dataRowArray1.Length > 0)
+							DataRow[] matches = parameterNames.Select(string.Concat(new string[] { "MML命令='", item.Replace("'", "''"), "' AND 参数名称='", column.ColumnName.Replace("'", "''"), "'" }));
+							if (matches.Length > 0)
 							{
-								newRow[dataColumn.ColumnName] = dataRowArray1[0][4].ToString();
+								namesRow[column.ColumnName] = matches[0][4].ToString();
 							}
 						}
-						dataTable2.Rows.InsertAt(newRow, 0);
+						table.Rows.InsertAt(namesRow, 0);
 						try
 						{
 							// With true, ImportDataTable writes the column names as the first row,
 							// followed by the names row and then the data. Each sheet is named
 							// after its table. If adding or filling the sheet throws, the sheet is
 							// removed and the table is reported as too large.
-							workbook.Worksheets.Add(item1).Cells.ImportDataTable(dataTable2, true, 0, 0);
+							workbook.Worksheets.Add(item).Cells.ImportDataTable(table, true, 0, 0);
 						}
 						catch
 						{
-							workbook.Worksheets.RemoveAt(item1);
-							arrays1.Add(item1);
+							workbook.Worksheets.RemoveAt(item);
+							tooLargeTables.Add(item);
 						}
 						// The rows are cleared once the data is copied, so only one table's rows
 						// stay in memory at a time.
-						dataTable2.Clear();
+						table.Clear();
 					}
 				}
-				string[] strArrays = new string[] { "以下内容为空：\r\n", string.Join(",", (string[])arrays.ToArray(typeof(string))), "\r\n以下内容过大，请尝试单表导出：\r\n", string.Join(",", (string[])arrays1.ToArray(typeof(string))) };
-				string str2 = string.Concat(strArrays);
-				string[] item2 = new string[] { "以下内容为空：\r\n", string.Join(",", (string[])arrays.ToArray(typeof(string))) };
-				string str3 = string.Concat(item2);
-				string[] strArrays1 = new string[] { "以下内容过大，请尝试单表导出：", string.Join(",", (string[])arrays1.ToArray(typeof(string))) };
-				string str4 = string.Concat(strArrays1);
-				string str5 = string.Empty;
+				string bothReasons = string.Concat("以下内容为空：\r\n", string.Join(",", (string[])unreadTables.ToArray(typeof(string))), "\r\n以下内容过大，请尝试单表导出：\r\n", string.Join(",", (string[])tooLargeTables.ToArray(typeof(string))));
+				string emptyReason = string.Concat("以下内容为空：\r\n", string.Join(",", (string[])unreadTables.ToArray(typeof(string))));
+				string tooLargeReason = string.Concat("以下内容过大，请尝试单表导出：", string.Join(",", (string[])tooLargeTables.ToArray(typeof(string))));
+				string message = string.Empty;
 				// An empty workbook is never saved. The message reports whichever lists are
 				// non-empty: tables that could not be read, tables that were too large, or both.
 				if (workbook.Worksheets.Count <= 0)
 				{
-					if (arrays1.Count > 0 && arrays.Count > 0)
+					if (tooLargeTables.Count > 0 && unreadTables.Count > 0)
 					{
-						str5 = string.Concat("文件未能保存！\r\n原因为", str2);
+						message = string.Concat("文件未能保存！\r\n原因为", bothReasons);
 					}
-					else if (arrays1.Count > 0 && arrays.Count == 0)
+					else if (tooLargeTables.Count > 0 && unreadTables.Count == 0)
 					{
-						str5 = string.Concat("文件未能保存！\r\n原因", str4);
+						message = string.Concat("文件未能保存！\r\n原因", tooLargeReason);
 					}
 					else
 					{
-						str5 = string.Concat("文件未能保存！\r\n原因为", str3);
+						message = string.Concat("文件未能保存！\r\n原因为", emptyReason);
 					}
-					OpenMessage.ErrorMessags(str5);
+					OpenMessage.ErrorMessags(message);
 					return;
 				}
 				workbook.Save(fileNamePath);
 				// The success text covers four cases: nothing skipped, only too-large tables, only
 				// unreadable tables, or both.
-				if (arrays.Count <= 0 || arrays1.Count <= 0)
+				if (unreadTables.Count <= 0 || tooLargeTables.Count <= 0)
 				{
-					str5 = (arrays.Count != 0 || arrays1.Count <= 0 ? (arrays.Count <= 0 || arrays1.Count != 0 ? string.Concat("文件保存成功！\r\n路径：", fileNamePath) : string.Concat("文件保存成功！以下内容为空未能导出：\r\n", string.Join(",", (string[])arrays.ToArray(typeof(string))), "\r\n路径：", fileNamePath)) : string.Concat("文件保存成功！以下内容过大未能导出：\r\n", string.Join(",", (string[])arrays1.ToArray(typeof(string))), "\r\n路径：", fileNamePath));
+					message = (unreadTables.Count != 0 || tooLargeTables.Count <= 0 ? (unreadTables.Count <= 0 || tooLargeTables.Count != 0 ? string.Concat("文件保存成功！\r\n路径：", fileNamePath) : string.Concat("文件保存成功！以下内容为空未能导出：\r\n", string.Join(",", (string[])unreadTables.ToArray(typeof(string))), "\r\n路径：", fileNamePath)) : string.Concat("文件保存成功！以下内容过大未能导出：\r\n", string.Join(",", (string[])tooLargeTables.ToArray(typeof(string))), "\r\n路径：", fileNamePath));
 				}
 				else
 				{
-					str5 = string.Concat(new string[] { "文件保存成功！以下内容为空未能导出：\r\n", string.Join(",", (string[])arrays.ToArray(typeof(string))), "\r\n以下内容过大未能导出：\r\n", string.Join(",", (string[])arrays1.ToArray(typeof(string))), "\r\n路径：", fileNamePath });
+					message = string.Concat(new string[] { "文件保存成功！以下内容为空未能导出：\r\n", string.Join(",", (string[])unreadTables.ToArray(typeof(string))), "\r\n以下内容过大未能导出：\r\n", string.Join(",", (string[])tooLargeTables.ToArray(typeof(string))), "\r\n路径：", fileNamePath });
 				}
-				OpenMessage.NormalMessags(str5, fileNamePath, false);
+				OpenMessage.NormalMessags(message, fileNamePath, false);
 				GC.Collect();
 				this.Close();
 			}
