@@ -20,34 +20,34 @@ namespace ExcelExt
             // comma-separated fields: field 1 holds the sheet name and field 2 the "是" mark. A file
             // with only the header gives an empty list.
             ArrayList rowlist = new ArrayList();
-              // Encoding.Default is the system ANSI code page, so the selection list must be saved
-              // in that encoding for "是" to match.
-              using (StreamReader sr = new StreamReader(filepath, Encoding.Default))
-              {
-              sr.ReadLine(); 
-              string Info;
-              while (true)
-              {
-                  Info = sr.ReadLine();
-                  if (Info == null)
-                  {
-                      break;
-                  }
-                  string[] tempinfo = Info.Split(',');
-                  if (tempinfo[2] == "是")
-                  {
-                      rowlist.Add(tempinfo[1]);
-                  }
-                  // The end-of-stream check comes after processing, so the last line is still read
-                  // and tested before the loop stops.
-                  if (sr.EndOfStream)
-                  {
-                      break;
-                  }
-              }
-              sr.Close();
-              }
-              return rowlist;
+            // Encoding.Default is the system ANSI code page, so the selection list must be saved
+            // in that encoding for "是" to match.
+            using (StreamReader sr = new StreamReader(filepath, Encoding.Default))
+            {
+                sr.ReadLine();
+                string Info;
+                while (true)
+                {
+                    Info = sr.ReadLine();
+                    if (Info == null)
+                    {
+                        break;
+                    }
+                    string[] tempinfo = Info.Split(',');
+                    if (tempinfo[2] == "是")
+                    {
+                        rowlist.Add(tempinfo[1]);
+                    }
+                    // The end-of-stream check comes after processing, so the last line is still read
+                    // and tested before the loop stops.
+                    if (sr.EndOfStream)
+                    {
+                        break;
+                    }
+                }
+                sr.Close();
+            }
+            return rowlist;
         }
 
         /// <summary>
