@@ -33,7 +33,7 @@ namespace HWWirelessOptimizationTools
             }
             ZipInputStream ZIPStream = null;
             ZipEntry ZEntry = null;
-            MemoryStream FileStream = new MemoryStream();
+            MemoryStream entryData = new MemoryStream();
             StreamReader FileReader = null;
             try
             {
@@ -54,7 +54,7 @@ namespace HWWirelessOptimizationTools
                             ZIPStreamRead = ZIPStream.Read(data, 0, data.Length);
                             if (ZIPStreamRead > 0)
                             {
-                                FileStream.Write(data, 0, ZIPStreamRead);
+                                entryData.Write(data, 0, ZIPStreamRead);
                             }
                             else
                             {
@@ -63,9 +63,9 @@ namespace HWWirelessOptimizationTools
                         }
                         // Rewind the buffer before reading, or the reader would start at the end
                         // and return nothing.
-                        FileStream.Seek(0, SeekOrigin.Begin);
+                        entryData.Seek(0, SeekOrigin.Begin);
                         // The bytes are decoded as GBK whatever the entry declares.
-                        FileReader = new StreamReader(FileStream, System.Text.Encoding.GetEncoding("GBK"));
+                        FileReader = new StreamReader(entryData, System.Text.Encoding.GetEncoding("GBK"));
                         break;
                     }
                 }
@@ -84,7 +84,7 @@ namespace HWWirelessOptimizationTools
             }
             finally
             {
-                FileStream = null;
+                entryData = null;
                 FileReader = null;
                 if (ZEntry != null)
                 {
