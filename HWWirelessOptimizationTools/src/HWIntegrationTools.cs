@@ -188,8 +188,7 @@ namespace HWWirelessOptimizationTools
                             string addReverseNeighbour = "ADD TNCELL:CELLID=" + neighbourCellId + ",PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=" + rncId + ",NCELLID=" + cellId + ",CELLINDIVIDALOFFSET=0,READSFNIND=TRUE,QOFFSET1SN=0,BATONHOSUPPORT=" + ((rncId == neighbourRncId) ? "ALL_SUPP" : "NOT_SUPP") + ",NCELLTYPE=FALSE,CONNQOFFSET1SN=10,TPENALTYHCSRESELECT=NOT_USED,TEMPOFFSET1=T03,HIGHRAILWAYNCELLTYPEARB=FALSE;";
                             // External-cell definition for the neighbour. Any lookup that returns
                             // null is concatenated as an empty string.
-                            string addExternalCell = string.Concat(new object[]
-                        {
+                            string addExternalCell = string.Concat(
                             "ADD TNRNCCELL:PLMNMCC=\"460\",PLMNMNC=\"00\",NRNCID=",
                             neighbourRncId,
                             ",CELLID=",
@@ -203,7 +202,7 @@ namespace HWWirelessOptimizationTools
                             ",PCCPCHTXPOWER=300,QRXLEVMIN=-103,TSSWITCHPOINT=2_4,TIMESLOTSTATUS=TIMESLOT1-1&TIMESLOT2-1&TIMESLOT3-1&TIMESLOT4-1&TIMESLOT5-1&TIMESLOT6-1,LAC=",
                             lac,
                             ",RAC=0,HSDPAALLOWED=ACTIVE,SUPPDPCMODECHGFLAG=FALSE,DPCHPRIOTXDIVERSITYMODE=NONE,HSPDSCHPRIOTXDIVERSITYMODE=NONE,OVERLAYMOBILITYFLAG=NOT_FORBIDDEN,CELLCAPCONTAINERFDD=0,HARQPREACAP=MODE0,CIO=0,VPACTFLG=SUPPORT,USEOFHCS=NOT_USED;"
-                        });
+                            );
                             _dataView.Rows[i].Cells[2].Value = ((cellName != null) ? cellName.ToString() : "查询不到");
                             _dataView.Rows[i].Cells[5].Value = ((neighbourName != null) ? neighbourName.ToString() : "查询不到");
                             _dataView.Rows[i].Cells[6].Value = addNeighbour;
@@ -262,8 +261,7 @@ namespace HWWirelessOptimizationTools
                             string bcc = bsic.Length > 1 ? bsic.Substring(1, 1) : "";
                             // Column 4 serves as both GSMCELLID and CI, and column 3 is the LAC.
                             string addNeighbour = "ADD TGSMNCELL: CELLID=" + cellId + ", GSMCELLID=" + ci + ", CELLINDIVIDALOFFSET=0, TPENALTYHCSRESELECT=NOT_USED, TEMPOFFSET1=T03, NCELLTYPE=FALSE;";
-                            string addGsmCell = string.Concat(new string[]
-                        {
+                            string addGsmCell = string.Concat(
                             "ADD TGSMCELL:GSMCELLID=",
                             ci,
                             ",GSMCELLNAME=",
@@ -279,7 +277,7 @@ namespace HWWirelessOptimizationTools
                             ",RAC=0,RACC=1,BANDINDICATOR=DCS_1800_BAND_USED,BCCHARFCN=",
                             Convert.ToString(bcch),
                             ",GSMCELLTYPEIND=GPRS,NCMODE=NC_MODE_I,SUPPRIMFLAG=NOTSUPPORT,SUPPPSHOFLAG=NOTSUPPORT,USEOFHCS=NOT_USED,BSCID=1;"
-                        });
+                            );
                             _dataView.Rows[i].Cells[2].Value = ((cellName != null) ? cellName.ToString() : "查询不到");
                             _dataView.Rows[i].Cells[5].Value = ((neighbourName != null) ? neighbourName.ToString() : "查询不到");
                             _dataView.Rows[i].Cells[6].Value = addNeighbour;

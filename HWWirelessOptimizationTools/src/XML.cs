@@ -333,7 +333,7 @@ namespace HWWirelessOptimizationTools
 							// name containing an apostrophe still forms a valid Select filter.
 							// Column 4 of the first matching row holds the Chinese name. Columns
 							// with no match stay empty in the names row.
-							DataRow[] matches = parameterNames.Select(string.Concat(new string[] { "MML命令='", item.Replace("'", "''"), "' AND 参数名称='", column.ColumnName.Replace("'", "''"), "'" }));
+							DataRow[] matches = parameterNames.Select(string.Concat("MML命令='", item.Replace("'", "''"), "' AND 参数名称='", column.ColumnName.Replace("'", "''"), "'"));
 							if (matches.Length > 0)
 							{
 								namesRow[column.ColumnName] = matches[0][4].ToString();
@@ -342,7 +342,7 @@ namespace HWWirelessOptimizationTools
 						// The names row goes in at index 0 so it sits directly under the header
 						// row.
 						table.Rows.InsertAt(namesRow, 0);
-						if (!ExcelExt.PrintExcel.ImportToCsv(table, string.Concat(new string[] { fileNamePath, "\\", item, ".csv" }), out this.Eption))
+						if (!ExcelExt.PrintExcel.ImportToCsv(table, string.Concat(fileNamePath, "\\", item, ".csv"), out this.Eption))
 						{
 							unreadTables.Add(string.Concat("[", item, "]"));
 						}
@@ -390,7 +390,7 @@ namespace HWWirelessOptimizationTools
 						DataRow namesRow = table.NewRow();
 						foreach (DataColumn column in table.Columns)
 						{
-							DataRow[] matches = parameterNames.Select(string.Concat(new string[] { "MML命令='", item.Replace("'", "''"), "' AND 参数名称='", column.ColumnName.Replace("'", "''"), "'" }));
+							DataRow[] matches = parameterNames.Select(string.Concat("MML命令='", item.Replace("'", "''"), "' AND 参数名称='", column.ColumnName.Replace("'", "''"), "'"));
 							if (matches.Length > 0)
 							{
 								namesRow[column.ColumnName] = matches[0][4].ToString();
@@ -447,7 +447,7 @@ namespace HWWirelessOptimizationTools
 				}
 				else
 				{
-					message = string.Concat(new string[] { "文件保存成功！以下内容为空未能导出：\r\n", string.Join(",", (string[])unreadTables.ToArray(typeof(string))), "\r\n以下内容过大未能导出：\r\n", string.Join(",", (string[])tooLargeTables.ToArray(typeof(string))), "\r\n路径：", fileNamePath });
+					message = string.Concat("文件保存成功！以下内容为空未能导出：\r\n", string.Join(",", (string[])unreadTables.ToArray(typeof(string))), "\r\n以下内容过大未能导出：\r\n", string.Join(",", (string[])tooLargeTables.ToArray(typeof(string))), "\r\n路径：", fileNamePath);
 				}
 				OpenMessage.NormalMessags(message, fileNamePath, false);
 				GC.Collect();
