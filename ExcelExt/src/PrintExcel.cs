@@ -21,8 +21,8 @@ namespace ExcelExt
         /// </summary>
         /// <param name="arr">需要修改的名称（一般arr数据选择excel中依次储存表名）</param>
         /// <param name="DS">需要修改名称的DataSet</param>
-        /// <param name="sheetname">需要保存文件的路径及文件名</param>
-        public static bool OutFileToDisk(ArrayList arr, DataSet DS, string sheetname, out string ep)
+        /// <param name="savefilename">需要保存文件的路径及文件名</param>
+        public static bool OutFileToDisk(ArrayList arr, DataSet DS, string savefilename, out string ep)
         {
 
             // Exports the first arr.Count tables of DS, naming each sheet from arr by position.
@@ -92,7 +92,7 @@ namespace ExcelExt
                 // DS is disposed before saving, so callers must not use the DataSet after this
                 // call, whether the save succeeds or fails.
                 DS.Dispose();
-                workbook.Save(sheetname);
+                workbook.Save(savefilename);
                 ep = "";
                 return true;
             }
@@ -112,7 +112,7 @@ namespace ExcelExt
         /// <summary>
         ///  Aspose.Cells 导出 csv导Excel，以原有名称（Csv命名）,有目录
         /// </summary>
-        public static bool OutFileToDisk(DataSet DS, string sheetname, out string ep)
+        public static bool OutFileToDisk(DataSet DS, string savefilename, out string ep)
         {
             // Same as the overload that takes arr, but every table in DS is exported and sheet
             // names come from each table's TableName. TableName must be unique across DS and valid
@@ -164,7 +164,7 @@ namespace ExcelExt
                 mulu.AutoFitColumns();
                 mulu.AutoFitRows();
                 DS.Dispose();
-                workbook.Save(sheetname);
+                workbook.Save(savefilename);
                 ep = "";
                 return true;
             }
@@ -439,7 +439,7 @@ namespace ExcelExt
         /// <summary>
         ///  Aspose.Cells 导出 csv导Excel，修改了名称的数据 有目录
         /// </summary>
-        public static bool OutFileToDisk(DataSet DS, string sheetname, ArrayList faillist, out string ep)
+        public static bool OutFileToDisk(DataSet DS, string filename, ArrayList faillist, out string ep)
         {
             // Comparison export. The count column reports the number of mismatched parameters as
             // the column count minus fixed key columns: 4 for tables whose name starts with "小区",
@@ -447,7 +447,6 @@ namespace ExcelExt
             // table shows the same number.
             try
             {
-                string filename = sheetname;
                 Aspose.Cells.Workbook workbook = new Aspose.Cells.Workbook();
                 workbook.Worksheets.Clear();
                 Aspose.Cells.Worksheet mulu = workbook.Worksheets.Add("目录");
@@ -531,13 +530,12 @@ namespace ExcelExt
         /// <summary>
         ///  Aspose.Cells 导出 csv导Excel，修改了名称的数据 有目录
         /// </summary>
-        public static bool OutFileToDisk1(DataSet DS, string sheetname, ArrayList faillist, out string ep)
+        public static bool OutFileToDisk1(DataSet DS, string filename, ArrayList faillist, out string ep)
         {
             // Same layout as the comparison export, but without the mismatch count column and
             // without auto-fitting the data sheets.
             try
             {
-                string filename = sheetname;
                 Aspose.Cells.Workbook workbook = new Aspose.Cells.Workbook();
                 workbook.Worksheets.Clear();
                 Aspose.Cells.Worksheet mulu = workbook.Worksheets.Add("目录");
@@ -637,16 +635,15 @@ namespace ExcelExt
         /// <summary>
         ///  Aspose.Cells 导出 DataTable导Excel，单表，超过30万行分页导出
         /// </summary>
-        /// <param name="sheetname">需要保存文件的路径及文件名</param>
-        public static bool oneFileToDisk(DataTable dt, string sheetname, out string ep)
+        /// <param name="filename">需要保存文件的路径及文件名</param>
+        public static bool oneFileToDisk(DataTable dt, string filename, out string ep)
         {
             // The sheet name is taken from the file name without extension, so that file name must
             // also be a valid sheet name. For large tables, "(n)" is added to keep page names
             // unique.
             try
             {
-                string filename = sheetname;
-                string sheettaname = Path.GetFileNameWithoutExtension(sheetname);
+                string sheetName = Path.GetFileNameWithoutExtension(filename);
                 Aspose.Cells.Workbook workbook = new Aspose.Cells.Workbook();
                 if (dt.Rows.Count > 300000)
                 {
@@ -654,7 +651,7 @@ namespace ExcelExt
                     int n = PageCount(dt.Rows.Count, 300000);
                     for (int j = 0; j < n; j++)
                     {
-                        Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(sheettaname + "(" + (j + 1) + ")");
+                        Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(sheetName + "(" + (j + 1) + ")");
                         sheet.Cells.ImportDataTable(GetPagedTable(dt, j + 1, 300000), true, 0, 0);
                         sheet.AutoFitColumns();
                         sheet.AutoFitRows();
@@ -663,7 +660,7 @@ namespace ExcelExt
                 else
                 {
                     workbook.Worksheets.Clear();
-                    Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(sheettaname);
+                    Aspose.Cells.Worksheet sheet = workbook.Worksheets.Add(sheetName);
                     sheet.Cells.ImportDataTable(dt, true, 0, 0);
                     sheet.AutoFitColumns();
                     sheet.AutoFitRows();
