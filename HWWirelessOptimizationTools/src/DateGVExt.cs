@@ -27,11 +27,9 @@ namespace HWWirelessOptimizationTools
         /// <returns>返回当前DataGridView的数据</returns>
         public static DataTable GET_DataGridViewToDataTable(DataGridView dgv)
         {
-            DataTable dt = new DataTable();
             // Returns null when the grid is bound to something other than a DataTable, such as a
-            // DataView; the table created on the line above is discarded.
-            dt = dgv.DataSource as DataTable;
-            return dt;
+            // DataView.
+            return dgv.DataSource as DataTable;
         }
     }
 }

@@ -16,11 +16,10 @@ namespace HWWirelessOptimizationTools
             // Case is ignored for both markers, and the search for c2 starts only after the end of
             // c1, so text before c1 can never match c2.
             int index = ss.IndexOf(c1, StringComparison.OrdinalIgnoreCase);
-            int index1 = 0;
             string ss1 = ss.Substring(index + c1.Length, ss.Length - (index + c1.Length));
             // index1 is c2's position in ss itself. For "a[bc]d" with "[" and "]", c2 sits at 2 in
             // ss1, so index1 is 2+2=4 and the result is "bc".
-            index1 = ss1.IndexOf(c2, StringComparison.OrdinalIgnoreCase) + (index + c1.Length);
+            int index1 = ss1.IndexOf(c2, StringComparison.OrdinalIgnoreCase) + (index + c1.Length);
             if (index >= 0 && index1 >= index + c1.Length)
             {
                 return ss.Substring(index + c1.Length, index1 - c1.Length - index);
@@ -35,9 +34,8 @@ namespace HWWirelessOptimizationTools
         public static string StrBetween1(string ss, string c1, string c2)
         {
             int index = ss.IndexOf(c1, StringComparison.OrdinalIgnoreCase);
-            int index1 = 0;
             string ss1 = ss.Substring(index + c1.Length, ss.Length - (index + c1.Length));
-            index1 = ss1.IndexOf(c2, StringComparison.OrdinalIgnoreCase) + (index + c1.Length);
+            int index1 = ss1.IndexOf(c2, StringComparison.OrdinalIgnoreCase) + (index + c1.Length);
             if (index >= 0 && index1 >= index + c1.Length)
             {
                 return ss.Substring(index + c1.Length, index1 - c1.Length - index);
