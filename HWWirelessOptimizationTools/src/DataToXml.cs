@@ -29,13 +29,11 @@ namespace HWWirelessOptimizationTools
         {
 
             // The file is created at xmlpath, so an existing file there is overwritten even if
-            // writing fails part way.
+            // writing fails part way. Any failure, including an invalid element name from a table
+            // or column name, goes on to the caller.
             XmlTextWriter writer = null;
             try
             {
-
-                MemoryStream stream = new MemoryStream();
-
                 writer = new XmlTextWriter(xmlpath, System.Text.Encoding.UTF8);
                 writer.Formatting = Formatting.Indented;
 
@@ -71,12 +69,6 @@ namespace HWWirelessOptimizationTools
 
                 writer.Flush();
                 writer.Close();
-            }
-            catch
-            {
-                // Any failure, including an invalid element name from a table or column name, goes
-                // on to the caller; a partial file may be left on disk.
-                throw;
             }
             finally
             {
@@ -139,8 +131,6 @@ namespace HWWirelessOptimizationTools
             string xmlpath = Application.StartupPath + "\\NeList.xml";
             try
             {
-                MemoryStream stream = new MemoryStream();
-
                 writer = new XmlTextWriter(xmlpath, System.Text.Encoding.UTF8);
                 writer.Formatting = Formatting.Indented;
 
@@ -166,10 +156,6 @@ namespace HWWirelessOptimizationTools
 
                 writer.Flush();
                 writer.Close();
-            }
-            catch
-            {
-                throw;
             }
             finally
             {
